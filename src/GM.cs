@@ -11,6 +11,8 @@ public class GM
   public static float unit;
   public static Vector3 rect;
   public static float currentLastMapXPos;
+  // The player's key under user_info in the online database: this device's identifier.
+  public static string userID = SystemInfo.deviceUniqueIdentifier;
   public static string linkShare = "https://play.google.com/store/apps/details?id=com.example.app";
   public static int playerID;
   public static Vector3 playerRootPosition;

@@ -1,6 +1,5 @@
 using UnityEngine;
-using Event;
-using Global;
+using static Event;
 
 public class MainMenuEvent : MonoBehaviour
 {
