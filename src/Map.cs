@@ -292,8 +292,7 @@ public class Map
                         }
                     }
                     numDefRemain = tempNumber;
-                    if (tempNumber > 0)
-                        listCoin = new Coin[tempNumber];
+                    listCoin = new Coin[tempNumber];
                     // The map is scanned from the top-right corner so coins appear in that order.
                     // Each coin is delayed 200 ms more than the last, so the fourth coin starts
                     // 600 ms after the first.
@@ -354,8 +353,8 @@ public class Map
                             count++;
                     }
                     // The reward is saved and the dialog opened only after every coin has died. If
-                    // no defence survives with a score, listCoin is never rebuilt and this reads
-                    // whatever listCoin held before.
+                    // no defence survives with a score, listCoin is empty and the dialog opens at
+                    // once.
                     if (count == listCoin.Length)
                     {
                         GM.totalCoin += GM.currentCoin;

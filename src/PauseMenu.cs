@@ -183,6 +183,11 @@ public class PauseMenu {
 			Destroy();
 		}
 
+		// Stars show only on the complete dialog while it is open: the other menus have no star
+		// sprites, and a closed one has no rank image.
+		if(type != 2 || !isLive) {
+			return;
+		}
 		// Stars appear at 500, 1100 and 1900 ms after opening, up to GM.currentRank. The sound
 		// plays only when rankIndex steps up from the previous value, so each star pops once.
 		if((int)(Time.timeSinceLevelLoad * 1000) - timeBegin > 1900 && GM.currentRank == 3) {

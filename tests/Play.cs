@@ -15,7 +15,7 @@ public static class Play
     /// <summary>
     /// Starts over: no objects, no raised events, an empty save folder, then loads the scene.
     /// </summary>
-    public static void Boot(string scene = "MainMenu")
+    public static void Boot(string scene = "MainMenu", int level = 1, int unlocked = 1)
     {
         Scenes.Register();
         Engine.Reset();
@@ -25,12 +25,16 @@ public static class Play
             e.isHanddle = false;
             e.type = 0;
         }
+        UnityEngine.Random.InitState(1);
         Map.listCoinEnem.Clear();
         GM.timeFreeze = 0;
         string save = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(save);
         Application.persistentDataPath = save;
         Data.LoadData();
+        GM.numberLevelUnlock = unlocked;
+        Data.SaveData(false);
+        GM.currentLevel = level;
         SceneManager.LoadScene(scene);
         Engine.Frame();
     }
@@ -39,6 +43,42 @@ public static class Play
     {
         for (int i = 0; i < count; i++)
             Engine.Frame();
+    }
+
+    /// <summary>
+    /// Runs frames until the condition holds; false when it did not within the limit.
+    /// </summary>
+    public static bool Until(Func<bool> condition, int frames = 3600)
+    {
+        for (int i = 0; i < frames && !condition(); i++)
+            Engine.Frame();
+        return condition();
+    }
+
+    public static GameObject Find(string name)
+    {
+        return Engine.Objects().Find(o => o.name == name);
+    }
+
+    public static GameObject FindSprite(string sprite)
+    {
+        return Engine.Objects().Find(o => o.GetComponent<SpriteRenderer>() != null && o.GetComponent<SpriteRenderer>().sprite != null && o.GetComponent<SpriteRenderer>().sprite.name == sprite);
+    }
+
+    public static void TapOn(GameObject obj)
+    {
+        Tap(obj.GetComponent<SpriteRenderer>().bounds.center);
+    }
+
+    /// <summary>
+    /// Taps every zombie on screen once, then lets a few frames pass.
+    /// </summary>
+    public static void TapZombies()
+    {
+        foreach (GameObject obj in Engine.Objects())
+            if (obj.name.StartsWith("enemy") && obj != null && Mathf.Abs(obj.transform.position.x) < GM.width / 2)
+                Tap(obj.transform.position);
+        Frames(5);
     }
 
     /// <summary>

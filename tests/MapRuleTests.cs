@@ -1,0 +1,85 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The rules a level rests on: medals, map files, defences and zombie attacks.
+/// </summary>
+public class MapRuleTests
+{
+    [Theory]
+    [InlineData(12, 8, 3)]
+    [InlineData(12, 7, 2)]
+    [InlineData(12, 6, 2)]
+    [InlineData(12, 5, 1)]
+    [InlineData(12, 3, 1)]
+    [InlineData(12, 2, 0)]
+    [InlineData(13, 6, 3)]
+    [InlineData(13, 5, 2)]
+    [InlineData(13, 4, 2)]
+    [InlineData(13, 3, 1)]
+    [InlineData(13, 2, 1)]
+    [InlineData(13, 1, 0)]
+    public void TheMedalCountsTheDefencesLeft(int level, int defences, int medal)
+    {
+        GM.currentLevel = level;
+        GM.map = new Map();
+        GM.map.numDefRemain = defences;
+
+        GM.estimateRank();
+
+        Assert.Equal(medal, GM.currentRank);
+    }
+
+    [Fact]
+    public void AMapFileFillsRowsFromTheTop()
+    {
+        Play.Boot();
+        ReadMapFile reader = new ReadMapFile();
+
+        int[,] map = reader.Load("Map/Map11");
+
+        Assert.Equal(14, reader.maxLine);
+        Assert.Equal(0, map[6, 0]);
+        Assert.Equal(2, map[1, 0] / 100);
+        Assert.Equal(2, map[0, 13] / 100);
+        Assert.Null(reader.Load("Map/NoSuchMap"));
+    }
+
+    [Fact]
+    public void TheMapBuildsADefenceForEachDefenceCell()
+    {
+        Play.Boot();
+        GM.currentLevel = 1;
+        GM.currentLevelScale = 1f;
+
+        Map map = new Map11();
+
+        Assert.Equal(10, map.NumDefDefault);
+        Assert.Equal(10, Engine.Objects().FindAll(o => o.name.StartsWith("tiles") && o.transform.position.y > map.mapObjPosY[1, 0]).Count);
+    }
+
+    [Fact]
+    public void AZombieAtADefenceStopsAndTakesOneHitPointEachAttack()
+    {
+        Play.Boot();
+        GM.currentLevel = 1;
+        GM.currentLevelScale = 1f;
+        Map map = new Map11();
+        GameObject box = new GameObject("box");
+        box.AddComponent<SpriteRenderer>().sprite = Resources.LoadAll<Sprite>(ResourcePath.listBGObject[0])[0];
+        Defence defence = new Defence(1, 0, box, 0, 0);
+        Enemy enemy = map.CreateEnemy(0, box.transform.position);
+        Defence[] defences = new Defence[] { defence };
+        int before = defence.defenceScore;
+
+        // Eight attack frames of 160 ms: one hit every 1.28 s.
+        for (int i = 0; i < 160; i++)
+        {
+            Assert.Equal(1, enemy.Update(defences, null, null));
+            Engine.Frame();
+        }
+
+        Assert.Equal(box.transform.position.x, enemy.Position.x);
+        Assert.InRange(defence.defenceScore, before - 3, before - 2);
+    }
+}
