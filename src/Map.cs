@@ -445,6 +445,11 @@ public class Map
         {
             listDefence[i].Update();
         }
+        // Moving objects take one step a frame, turning at the ends of their range.
+        foreach (MovingObject movingObj in listMovingObj)
+        {
+            movingObj.Move();
+        }
 
         int i1 = 0;
         while (i1 < Input.touches.Length)
@@ -595,7 +600,6 @@ public class Map
         {
             ItemManager.UseItem(101, 1);
             light = new LightBeam(Random.Range(0, 1000) + "light", new Vector3(-GM.unit * 2, -GM.unit, -3f), new Vector3(GM.unit, GM.unit, 1f), 1, 80);
-            ItemManager.UseItem(101, 1);
         }
 
 

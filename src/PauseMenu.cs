@@ -171,9 +171,9 @@ public class PauseMenu {
 		if(BOX_CHOOSE_EVENT.isHanddle) {
 			Debug.Log("BOX ID "+BOX_CHOOSE_EVENT.type);
 			GM.currentBox = BOX_CHOOSE_EVENT.type;
-			// Choices 1, 2 and 3 map to item ids 102, 103 and 206. One item is used and progress
+			// Choices 1, 2 and 3 map to item ids 102, 103 and 208. One item is used and progress
 			// is saved before the menu closes.
-			int idBox = (BOX_CHOOSE_EVENT.type == 1 ? 102 : (BOX_CHOOSE_EVENT.type == 2  ? 103 : (BOX_CHOOSE_EVENT.type == 3 ? 206 : 0)));
+			int idBox = (BOX_CHOOSE_EVENT.type == 1 ? 102 : (BOX_CHOOSE_EVENT.type == 2  ? 103 : (BOX_CHOOSE_EVENT.type == 3 ? 208 : 0)));
 			ItemManager.UseItem(idBox, 1);
 			Data.SaveData(false);
 			BOX_CHOOSE_EVENT.isHanddle = false;
