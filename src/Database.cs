@@ -60,7 +60,7 @@ public class Database
     {
 
         DatabaseReference reference = FirebaseDatabase.DefaultInstance.RootReference;
-        DatabaseReference userRef = reference.Child("user_info").Child("userID");
+        DatabaseReference userRef = reference.Child("user_info").Child(GM.userID);
         if (userRef != null)
         {
             DatabaseReference tmpPoint = userRef.Child("tmp_point");
@@ -81,7 +81,7 @@ public class Database
     public static void AddPoint(int point, int type = 1)
     {
         DatabaseReference reference = FirebaseDatabase.DefaultInstance.RootReference;
-        DatabaseReference userRef = reference.Child("user_info").Child("GM.userID");
+        DatabaseReference userRef = reference.Child("user_info").Child(GM.userID);
         if (userRef != null)
         {
             DatabaseReference totalPlay = userRef.Child("total_play");
@@ -116,7 +116,7 @@ public class Database
     {
 
         DatabaseReference reference = FirebaseDatabase.DefaultInstance.RootReference;
-        DatabaseReference userRef = reference.Child("user_info").Child("GM.userID");
+        DatabaseReference userRef = reference.Child("user_info").Child(GM.userID);
         DatabaseReference pointHolder = userRef.Child("point_holder");
         pointHolder.SetValueAsync(point);
     }
@@ -126,7 +126,7 @@ public class Database
         FirebaseEditorExtensions.SetEditorDatabaseUrl(FirebaseApp.DefaultInstance, "https://game-db.example/");
 
         DatabaseReference reference = FirebaseDatabase.DefaultInstance.RootReference;
-        DatabaseReference userRef = reference.Child("user_info").Child("SAMPLE_USER_ID");
+        DatabaseReference userRef = reference.Child("user_info").Child(GM.userID);
         DatabaseReference tmpPoint = userRef.Child("tmp_point");
         Debug.Log("tmp: " + tmpPoint);
 
@@ -156,7 +156,7 @@ public class Database
               {
                   DataSnapshot dataValue = indextask.Result;
                   int idx = int.Parse(dataValue.GetRawJsonValue()) + 1;
-                  Payment pay = new Payment("GM.userID", mail, WCpoint);
+                  Payment pay = new Payment(GM.userID, mail, WCpoint);
                   string json = JsonUtility.ToJson(pay);
                   dbRef.Child("payment").Child(idx.ToString()).SetRawJsonValueAsync(json);
                   payment.Child("index").SetValueAsync(idx);
@@ -205,7 +205,7 @@ public class Database
 
         DatabaseReference userInfo = dbRef.Child("user_info").Child(timeStamp);
         if (userInfo == null) return true;
-        DatabaseReference lastShare = userInfo.Child(timeStamp).Child("timeShare");
+        DatabaseReference lastShare = userInfo.Child("timeShare");
         lastShare.GetValueAsync().ContinueWith(
            task =>
           {
