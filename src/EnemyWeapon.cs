@@ -150,7 +150,7 @@ public class EnemyWeapon {
 			Event.PLAYER_HURT.isHanddle = true;
 		}
 		if(effect == null){
-			effect = new Effect(2,Position,true);
+			effect = new Effect(2,Position,false);
 		}
 		
 		Color color = weapon.GetComponent<SpriteRenderer>().color;

@@ -158,6 +158,23 @@ public class PartsTests
     }
 
     [Fact]
+    public void ABombIsRemovedWhenItsBlastEnds()
+    {
+        // A map gives the ground the bomb falls to.
+        Play.Boot("Stage_1_1", 2, 2);
+        NewPlayer(new Vector3(-GM.unit * 6, 0, 0));
+        EnemyWeapon bomb = new EnemyWeapon("bomb", 1, Vector3.zero);
+        bomb.setTime = 1000;
+
+        Assert.True(Play.Until(() =>
+        {
+            bomb.Update();
+            return bomb.isDie;
+        }, 300));
+        Assert.Null(Play.Find("effect2"));
+    }
+
+    [Fact]
     public void AMovingObjectTurnsAtTheEndsOfItsRange()
     {
         // Level 2's map has one moving object with a range of two units either side.
