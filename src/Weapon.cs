@@ -22,17 +22,10 @@ public class Weapon
     public Vector3 Position
     {
         get { return weapon.transform.position; }
-        set { weapon.transform.position = value; }
     }
 
     public Vector3 WeaponSize
     {
         get { return weapon.GetComponent<SpriteRenderer>().bounds.size; }
-    }
-
-    public void Destroy()
-    {
-        Object.Destroy(weapon);
-        isDie = true;
     }
 }
