@@ -25,6 +25,11 @@ public static class Scenes
             stage.AddComponent<GameStageController>().debugText = new GameObject("debugText").AddComponent<Text>();
             stage.AddComponent<StageEvent>();
         });
+        Engine.RegisterScene("Shop", () =>
+        {
+            MainCamera();
+            new GameObject("Shop").AddComponent<ShopController>();
+        });
     }
 
     private static GameObject MainCamera()
