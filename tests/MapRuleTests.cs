@@ -45,14 +45,18 @@ public class MapRuleTests
         Assert.Null(reader.Load("Map/NoSuchMap"));
     }
 
-    [Fact]
-    public void TheMapBuildsADefenceForEachDefenceCell()
+    static Map LevelOneMap()
     {
         Play.Boot();
         GM.currentLevel = 1;
         GM.currentLevelScale = 1f;
+        return new Map11();
+    }
 
-        Map map = new Map11();
+    [Fact]
+    public void TheMapBuildsADefenceForEachDefenceCell()
+    {
+        Map map = LevelOneMap();
 
         Assert.Equal(10, map.NumDefDefault);
         Assert.Equal(10, Engine.Objects().FindAll(o => o.name.StartsWith("tiles") && o.transform.position.y > map.mapObjPosY[1, 0]).Count);
@@ -61,10 +65,7 @@ public class MapRuleTests
     [Fact]
     public void AZombieAtADefenceStopsAndTakesOneHitPointEachAttack()
     {
-        Play.Boot();
-        GM.currentLevel = 1;
-        GM.currentLevelScale = 1f;
-        Map map = new Map11();
+        Map map = LevelOneMap();
         GameObject box = new GameObject("box");
         box.AddComponent<SpriteRenderer>().sprite = Resources.LoadAll<Sprite>(ResourcePath.listBGObject[0])[0];
         Defence defence = new Defence(1, 0, box, 0, 0);
