@@ -67,8 +67,12 @@ public class Data {
 			FileStream file = File.Open (Application.persistentDataPath + "/playerInfo.dat", FileMode.Open) ;
 			if(GM.debugText != null)
 				GM.debugText.text ="exxist " + Application.persistentDataPath;
-			PlayerData data = (PlayerData)bf.Deserialize (file);
-			file.Close ();
+			PlayerData data;
+			try {
+				data = (PlayerData)bf.Deserialize (file);
+			} finally {
+				file.Close ();
+			}
 			GM.numberLevelUnlock = data.numberLevelUnlocked;
 			// Older saves are padded with -1. For example, 3 saved medals with totalLevel 5 give
 			// [m0,m1,m2,-1,-1,0], where the extra last slot stays 0.
@@ -111,8 +115,10 @@ public class Data {
 							haveItem = true;
 							deleteItem[j] = true;
 							GM.listNumberItem[i] = (int)GM.listNumberItem[i]+(int)GM.listNumberItem[j];
+							deleteItem[i] = (int)GM.listNumberItem[i] == 0;
 						}}
-					// Zero counts are dropped, even at index i itself.
+					// Zero counts are dropped, even at index i itself, unless a later duplicate's
+					// count merged into it makes it more than zero.
 					if ((int)GM.listNumberItem[j] == 0){
 						haveItem = true;
 						deleteItem[j] = true;

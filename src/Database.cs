@@ -4,6 +4,7 @@ using Firebase;
 using Firebase.Database;
 using Firebase.Unity.Editor;
 using Firebase.Auth;
+using Firebase.Extensions;
 
 public class Database
 {
@@ -17,24 +18,31 @@ public class Database
         FirebaseEditorExtensions.SetEditorDatabaseUrl(FirebaseApp.DefaultInstance, "https://game-db.example/");
 
         FirebaseDatabase.DefaultInstance
-          .GetReference("user_info").GetValueAsync().ContinueWith(task =>
+          .GetReference("user_info").GetValueAsync().ContinueWithOnMainThread(task =>
           {
-              if (task.IsFaulted) { }
+              if (task.IsFaulted)
+              {
+                  Debug.LogError("Reading the users encountered an error: " + task.Exception);
+                  UnityEngine.SceneManagement.SceneManager.LoadScene("MainMenu");
+              }
               else if (task.IsCompleted)
               {
                   DataSnapshot snapshot = task.Result;
+                  bool exist = false;
 
                   foreach (DataSnapshot child in snapshot.Children)
                   {
                       if (userID.CompareTo(child.Key) == 0)
                       {
+                          exist = true;
                       }
 
 
 
                   }
 
-                  AddUser(userID);
+                  if (!exist)
+                      AddUser(userID);
                   UnityEngine.SceneManagement.SceneManager.LoadScene("MainMenu");
 
               }
@@ -241,7 +249,7 @@ public class Database
               if (task.IsCompleted)
               {
                   DataSnapshot dataValue = task.Result;
-                  var returnData = dataValue.GetRawJsonValue().ToString();
+                  var returnData = Convert.ToString(dataValue.GetValue(false));
                   if (returnData != null && returnData.Length != 0)
                   {
                       GM.linkShare = returnData;

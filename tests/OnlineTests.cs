@@ -20,9 +20,17 @@ public class OnlineTests
     {
         Play.Boot("Shop");
         Database.checkUserExist("u1");
+        Assert.True(Play.Until(() => { Thread.Sleep(1); return Engine.SceneName == "MainMenu"; }, 1000));
         Holds("user_info/u1/userID", "u1");
         Holds("user_info/u1/total_point", 0L);
+
+        // A player already there keeps the points.
+        Database.AddPoint(5);
+        Holds("user_info/u1/total_point", 5L);
+        Play.Boot("Shop");
+        Database.checkUserExist("u1");
         Assert.True(Play.Until(() => { Thread.Sleep(1); return Engine.SceneName == "MainMenu"; }, 1000));
+        Assert.Equal(5L, FirebaseDatabase.ValueAt("user_info/u1/total_point"));
 
         using (Logged log = new Logged())
         {
@@ -82,8 +90,15 @@ public class OnlineTests
         Database.isGotShare = false;
         Database.getLinkShare();
         Assert.True(Logged.Soon(() => Database.isGotShare));
-        // The raw JSON of the text, so in its quotes.
-        Assert.Equal("\"" + FirebaseDatabase.ValueAt("gamezombie/share_link") + "\"", GM.linkShare);
+        Assert.Equal(FirebaseDatabase.ValueAt("gamezombie/share_link"), GM.linkShare);
+
+        // With no link stored the one already had stays.
+        string link = GM.linkShare;
+        FirebaseDatabase.DefaultInstance.GetReference("gamezombie/share_link").SetValueAsync(null);
+        Database.isGotShare = false;
+        Database.getLinkShare();
+        Assert.True(Logged.Soon(() => Database.isGotShare));
+        Assert.Equal(link, GM.linkShare);
 
         FirebaseDatabase.DefaultInstance.GetReference("user_info/" + SystemInfo.deviceUniqueIdentifier + "/timeShare").SetValueAsync(1234);
         using (Logged log = new Logged())

@@ -1,6 +1,7 @@
 // Part of the engine stand-in for Unity (not Unity itself): the frame loop that Unity would run.
 // Not Unity API: the host and the tests register scenes, run frames and feed input through it.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -13,7 +14,10 @@ namespace UnityEngine
         private static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         private static readonly Dictionary<Type, MethodInfo[]> callbacks = new Dictionary<Type, MethodInfo[]>();
         private static readonly object gate = new object();
+        private static readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
         private static string pending;
+        // The thread that runs the frames (0 until the first frame or reset).
+        private static int mainThread;
 
         // Raised with the scene's name just before it is built.
         public static event Action<string> SceneLoading;
@@ -35,10 +39,28 @@ namespace UnityEngine
         // Live GameObjects in creation order.
         public static List<GameObject> Objects() => new List<GameObject>(objects);
 
-        // Runs one frame: a pending scene load, this frame's input, Start then Update on the
-        // behaviours, then 1/60 s of game time.
+        internal static bool OnMainThread => mainThread == 0 || mainThread == Environment.CurrentManagedThreadId;
+
+        // Runs the action on the main thread at the start of the next frame, as Unity's main-thread
+        // dispatch does for plugins; an exception is logged, not thrown.
+        public static void Post(Action action) => posted.Enqueue(action);
+
+        // Runs one frame: the posted actions, a pending scene load, this frame's input, Start then
+        // Update on the behaviours, then 1/60 s of game time.
         public static void Frame(Touch[] touches = null, params KeyCode[] held)
         {
+            mainThread = Environment.CurrentManagedThreadId;
+            while (posted.TryDequeue(out Action action))
+            {
+                try
+                {
+                    action();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogError(e.Message + "\n" + e.StackTrace);
+                }
+            }
             string name;
             Action build = null;
             lock (gate)
@@ -86,6 +108,8 @@ namespace UnityEngine
         // For tests: an empty scene at time 0 with no input; registered scenes stay.
         public static void Reset()
         {
+            mainThread = Environment.CurrentManagedThreadId;
+            posted.Clear();
             lock (gate)
             {
                 pending = null;
