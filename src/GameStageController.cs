@@ -128,12 +128,16 @@ public class GameStageController : MonoBehaviour
       this.map = (Map) new Map32();
     if (GM.currentLevel == 27)
       this.map = (Map) new Map33();
+    if (GM.currentLevel == 28)
+      this.map = (Map) new MapBoss31();
     if (GM.currentLevel == 29)
       this.map = (Map) new Map34();
     if (GM.currentLevel == 30)
       this.map = (Map) new Map35();
     if (GM.currentLevel == 31)
       this.map = (Map) new Map36();
+    if (GM.currentLevel == 32)
+      this.map = (Map) new MapBoss32();
     if (GM.currentLevel == 33)
       this.map = (Map) new Map37();
     if (GM.currentLevel == 34)

@@ -418,6 +418,21 @@ public class Map33 : Map
     }
 }
 
+/// <summary>Level 28, past GM.totalLevel: the zombies and layout of level 16's boss map.</summary>
+public class MapBoss31 : Map
+{
+    public MapBoss31()
+    {
+        MapLevel = 0;
+        readMap = new ReadMapFile().Load("Map/MapBoss31");
+        maxLineMap = 20;
+        listEnemyId = new int[] { 0, 1, 0, 5, 2, 1, 3, 0, 1, 2, 0, 3, 1 };
+        listEnemyPositon = new int[] { 0, 1000, 2000, 3000, 5000, 6000, 7000, 9000, 10000, 12000, 13000, 15000, 16000 };
+        listEnemyYPositon = new float[listEnemyId.Length];
+        Init();
+    }
+}
+
 /// <summary>Level 29, past GM.totalLevel.</summary>
 public class Map34 : Map
 {
@@ -458,6 +473,21 @@ public class Map36 : Map
         maxLineMap = 20;
         listEnemyId = new int[] { 0, 3, 1, 0, 2, 1, 3, 0, 1, 2, 0, 3, 1, 0, 2 };
         listEnemyPositon = new int[] { 0, 1000, 2000, 3000, 4000, 5000, 6000, 7000, 8000, 9000, 10000, 11000, 12000, 13000, 14000 };
+        listEnemyYPositon = new float[listEnemyId.Length];
+        Init();
+    }
+}
+
+/// <summary>Level 32, past GM.totalLevel: the zombies and layout of level 20's boss map.</summary>
+public class MapBoss32 : Map
+{
+    public MapBoss32()
+    {
+        MapLevel = 0;
+        readMap = new ReadMapFile().Load("Map/MapBoss32");
+        maxLineMap = 20;
+        listEnemyId = new int[] { 0, 1, 2, 4, 0, 1, 2, 3, 0, 1, 2, 0, 3, 1, 0 };
+        listEnemyPositon = new int[] { 0, 1000, 2000, 3000, 4000, 5000, 6000, 7000, 8000, 10000, 11000, 12000, 13000, 14000, 15000 };
         listEnemyYPositon = new float[listEnemyId.Length];
         Init();
     }

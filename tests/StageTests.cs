@@ -26,6 +26,19 @@ public class StageTests
         Assert.True(Play.Find("enemy0").transform.position.x < x);
     }
 
+    [Theory]
+    [InlineData(28)]
+    [InlineData(32)]
+    public void TheBossLevelsPastTheMenuHaveAMapWhereZombiesWalkIn(int level)
+    {
+        Play.Boot("Stage_1_1", level, level);
+
+        Assert.True(Play.Until(() => Play.Find("enemy0") != null, 600));
+        float x = Play.Find("enemy0").transform.position.x;
+        Play.Frames(30);
+        Assert.True(Play.Find("enemy0").transform.position.x < x);
+    }
+
     [Fact]
     public void ClearingALevelSavesItsMedalAndUnlocksTheNext()
     {
