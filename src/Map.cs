@@ -89,6 +89,7 @@ public class Map
 
         float tmpSizeX = tmp.GetComponent<SpriteRenderer>().bounds.size.x;
         tileSize = tmpSizeX;
+        UnityEngine.Object.Destroy(tmp);
         int tmpX = 0;
         int tmpIndex = 0;
         for (int j = 0; j < ReadMapFile.MAX_COL_MAP; j++)

@@ -63,6 +63,14 @@ public class MapRuleTests
     }
 
     [Fact]
+    public void TheMapLeavesNoMeasuringTileOnScreen()
+    {
+        LevelOneMap();
+
+        Assert.Null(Play.Find("tmp"));
+    }
+
+    [Fact]
     public void AZombieAtADefenceStopsAndTakesOneHitPointEachAttack()
     {
         Map map = LevelOneMap();
