@@ -443,6 +443,9 @@ public class GameStageController : MonoBehaviour
     Event.STAGE_TUT_TIME.isHanddle = false;
     Event.STAGE_CLEAR.isHanddle = false;
     Event.STAGE_COMPLETE_DIALOG.isHanddle = false;
+    Event.STAGE_TIME_FREEZE.isHanddle = false;
+    Event.STAGE_TIME_FREEZE.type = 0;
+    GM.timeFreeze = 0;
     this.doneAd = false;
     SceneManager.LoadScene("Stage_1_1");
   }

@@ -59,7 +59,7 @@ public class HandTut  {
 				hand.GetComponent<SpriteRenderer>().sprite  = listTap[index];
 				if (string.Compare( hand.GetComponent<SpriteRenderer> ().sprite.name,tapName)!=0 && index ==0) {
 					nummTap--;
-					vecMove = new Vector3(0,GM.unit/32,0);
+					vecMove = new Vector3(0,-GM.unit/32,0);
 					Position += new Vector3(0,GM.unit/2,0);
 					return true;
 				}

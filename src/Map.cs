@@ -371,7 +371,7 @@ public class Map
         {
             coin.Update();
         }
-        for (int k = 0; k < listCoinEnem.Count; k++)
+        for (int k = listCoinEnem.Count - 1; k >= 0; k--)
         {
             if (((Coin)listCoinEnem[k]).isDie)
                 listCoinEnem.RemoveAt(k);

@@ -63,7 +63,7 @@ public class ReadMapFile
     catch (System.Exception ex)
     {
       Debug.Log((object) ("{0}\n" + ex.Message));
-      return numArray;
+      return (int[,]) null;
     }
   }
 }
