@@ -61,7 +61,7 @@ public class Enemy {
 	public int runOn = 0;
 	public Enemy(string name,int type,Vector3 scale,Vector3 pos){
 		float[] enemyVelocity= new float[]{
-			GM.unit/50,GM.unit/45,GM.unit/80,GM.unit/35,GM.unit/60,GM.unit/60 
+			GM.unit/50,GM.unit/45,GM.unit/80,GM.unit/35,GM.unit/60,GM.unit/60,GM.unit/60
 		};
 
 		int[] hurtVelocity = new int[]{
