@@ -52,11 +52,11 @@ public class Bubble
         if(!enable)
         {
             Sprite spriteNow = bubble.GetComponent<SpriteRenderer>().sprite;
-            // Pop animation runs at 50 ms per frame from the tap; it needs at least 6 sprites to
-            // reach frame 5.
+            // Pop animation runs at 50 ms per frame from the tap; the bubble pops once frame 5 is
+            // due, even when a slow frame skips past it.
             int spriteIndex = ((int)(Time.timeSinceLevelLoad * 1000) - timeRender) / 50% listSprite.Length;
             bubble.GetComponent<SpriteRenderer>().sprite = listSprite[spriteIndex];
-            if (spriteIndex == 5 && bubble.GetComponent<SpriteRenderer>().sprite.name.CompareTo(spriteNow.name) != 0)
+            if (((int)(Time.timeSinceLevelLoad * 1000) - timeRender) / 50 >= 5 && bubble.GetComponent<SpriteRenderer>().sprite.name.CompareTo(spriteNow.name) != 0)
             {
                 Destroy();
                 thisParent.EnemyTimeBeAttack -= 50;

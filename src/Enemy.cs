@@ -382,7 +382,7 @@ public class Enemy {
 				                  new Vector3(GM.unit*0.7f,GM.unit*0.7f,1),2);
 				isCoin = true;
 			}
-			if(indexItem == ((Sprite[])listDieSprite[Type]).Length-1){
+			if((int)(((int)(Time.timeSinceLevelLoad*1000) - enemyDieTime)/enemyDieRender) >= ((Sprite[])listDieSprite[Type]).Length-1){
 				Destroy();
 			}
 			return 0;

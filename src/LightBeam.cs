@@ -99,7 +99,7 @@ public class LightBeam  {
         // Drifts right a fifth of a unit per Update call, so the speed follows the frame rate.
         Position = Position + new Vector3(GM.unit / 5, 0, 0);
         // The beam lives for one pass of the animation and does not loop.
-        if (currentFrame == listSprite.Length - 1)
+        if (((int)(Time.timeSinceLevelLoad * 1000) - timeLive) / render >= listSprite.Length - 1)
         {
             Destroy();
         }

@@ -121,7 +121,7 @@ public class Defence
 
             // Reaching the last frame ends the animation, and the object is removed on the next
             // Update.
-            if (index== (listExplode.Length - 1))
+            if ((int)(((Time.timeSinceLevelLoad * 1000)- timeBeginDestroy) / 40) >= (listExplode.Length - 1))
             {
                 timeDestroy =0;
             }

@@ -76,8 +76,9 @@ public class Effect
             // 6. For example, 130 ms elapsed at 20 ms with 5 frames gives 6 % 5 = 1.
             timeIndex = ((int)(Time.timeSinceLevelLoad * 1000) - effectTime) / effectRender % listSprite.Length;
             effect.GetComponent<SpriteRenderer>().sprite = listSprite[timeIndex];
-            // A non-looping effect is destroyed as soon as its last frame is shown.
-            if (!isLoop && timeIndex == listSprite.Length - 1)
+            // A non-looping effect is destroyed as soon as its last frame is due, even when a slow
+            // frame skips past it.
+            if (!isLoop && ((int)(Time.timeSinceLevelLoad * 1000) - effectTime) / effectRender >= listSprite.Length - 1)
             {
                 Destroy();
             }

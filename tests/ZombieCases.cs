@@ -28,4 +28,23 @@ public class ZombieCases
 
         Assert.Equal(x - GM.unit / 60, zombie.Position.x, 4);
     }
+
+    [Fact]
+    public void AOneShotSparkAtSixtyFramesASecondEndsAfterOnePass()
+    {
+        Play.Boot();
+        Effect spark = new Effect(6, Vector3.zero, false);
+        int updates = 0;
+
+        // Eight frames of 10 ms: the last is due 70 ms in, the fifth frame of 1/60 s.
+        while (spark.isLive && updates < 60)
+        {
+            spark.Update();
+            Engine.Frame();
+            updates++;
+        }
+
+        Assert.InRange(updates, 5, 6);
+        Assert.Null(Play.Find("effect6"));
+    }
 }
