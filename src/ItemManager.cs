@@ -42,10 +42,8 @@ public class ItemManager
                 if (id == currentId)
                 {
                     // Xem ở ngay i có bao nhiêu item
-                    if ((int)GM.listNumberItem[i] > 0)
+                    if ((int)GM.listNumberItem[i] >= number)
                     {
-                        // Only the current count being positive is checked, so using 5 when 3 are
-                        // held leaves -2.
                         GM.listNumberItem[i] = (int)GM.listNumberItem[i] - number;
                     }
                     // Stops at the first match, so a duplicate id in the list is never touched.
