@@ -152,6 +152,10 @@ public class GameStageController : MonoBehaviour
       this.listWeapon = new System.Collections.ArrayList();
     GM.currentCoin = 0;
     GM.gameBeginTime = -1;
+    // A time freeze of the level left, however it was left, ends with it.
+    Event.STAGE_TIME_FREEZE.isHanddle = false;
+    Event.STAGE_TIME_FREEZE.type = 0;
+    GM.timeFreeze = 0;
     this.gameClearText = new Image("UI/StageClear", new Vector3(0.0f, GM.height / 1.5f, -3f), new Vector3(GM.unit * 3f, GM.unit * 3f, GM.unit));
     this.timeFinishStage = -1;
     // All stage timers are milliseconds since scene load.
@@ -443,9 +447,6 @@ public class GameStageController : MonoBehaviour
     Event.STAGE_TUT_TIME.isHanddle = false;
     Event.STAGE_CLEAR.isHanddle = false;
     Event.STAGE_COMPLETE_DIALOG.isHanddle = false;
-    Event.STAGE_TIME_FREEZE.isHanddle = false;
-    Event.STAGE_TIME_FREEZE.type = 0;
-    GM.timeFreeze = 0;
     this.doneAd = false;
     SceneManager.LoadScene("Stage_1_1");
   }
