@@ -139,8 +139,8 @@ public class Boss_1_1 : Boss
                         if (GM.Player.Position.x - Position.x > GM.unit*2)
                         {
                             // The walk distance is random between a tenth of a unit and the gap
-                            // plus two units, so the boss may walk past the player.
-                            bossMoveStep = UnityEngine.Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x + GM.unit * 2);
+                            // less two units, so the boss stops short of the player.
+                            bossMoveStep = UnityEngine.Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x - GM.unit * 2);
                             check = !check;
                         }
                     }
@@ -148,13 +148,12 @@ public class Boss_1_1 : Boss
                     {
                         if (Position.x - GM.Player.Position.x > GM.unit*2)
                         {
-                            bossMoveStep = (-1)*UnityEngine.Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x + GM.unit * 2);
+                            bossMoveStep = (-1)*UnityEngine.Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x - GM.unit * 2);
                             check = !check;
                         }
                     }
-                    // The cast to int happens before the multiply, so this is whole seconds times
-                    // 1000 (for example, 2.7 s becomes 2000).
-                    moveIndex = (int)Time.timeSinceLevelLoad * 1000;
+                    // The walk start in milliseconds (for example, 2.7 s gives 2700).
+                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
                 }
             }
         }
@@ -176,10 +175,10 @@ public class Boss_1_1 : Boss
             // length. With 8 frames and 180 ms, frame 5 starts at 900 ms and frame 7 at 1260 ms.
             int index = (int)(((int)(Time.timeSinceLevelLoad * 1000) - bossAttackTime) / AttackRender) % (listAttackSprite.Length);
             // A projectile is spawned at the third-from-last attack frame. The name check limits
-            // this to when the shown sprite differs from the stand sprite at that index.
+            // this to the first update that reaches it, while the shown sprite is another frame.
             if (index == listAttackSprite.Length - 3)
             {
-                if (System.String.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listStandSprite[index].name) != 0)
+                if (System.String.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listAttackSprite[index].name) != 0)
                 {
                     this.listWeapon.Add(new EnemyWeapon("eWeapon", 0, this.Position));
                 }

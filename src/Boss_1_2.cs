@@ -129,9 +129,9 @@ public class Boss_1_2 : Boss
                     {
                         if (GM.Player.Position.x - Position.x > GM.unit * 2)
                         {
-                            // The walk is random between a tenth of a unit and the gap plus two
-                            // units, so the boss can overshoot the player.
-                            bossMoveStep = UnityEngine.Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x + GM.unit * 2);
+                            // The walk is random between a tenth of a unit and the gap less two
+                            // units, so the boss stops short of the player.
+                            bossMoveStep = UnityEngine.Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x - GM.unit * 2);
                             check = !check;
                         }
                     }
@@ -139,12 +139,12 @@ public class Boss_1_2 : Boss
                     {
                         if (Position.x - GM.Player.Position.x > GM.unit * 2)
                         {
-                            bossMoveStep = (-1) * UnityEngine.Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x + GM.unit * 2);
+                            bossMoveStep = (-1) * UnityEngine.Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x - GM.unit * 2);
                             check = !check;
                         }
                     }
-                    // The time is truncated to whole seconds before scaling to milliseconds.
-                    moveIndex = (int)Time.timeSinceLevelLoad * 1000;
+                    // The walk start in milliseconds.
+                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
                 }
             }
         }
@@ -184,15 +184,16 @@ public class Boss_1_2 : Boss
     {
         if (bossAttackTime > 0)
         {
-            // A stand frame is set first from absolute time; the name check below compares against
-            // it, and the attack frame then overwrites it.
+            // The name check below reads the frame shown before this update; a stand frame is then
+            // set from absolute time, and the attack frame overwrites it.
+            string shown = boss.GetComponent<SpriteRenderer>().sprite.name;
             boss.GetComponent<SpriteRenderer>().sprite = listStandSprite[ (int)(Time.timeSinceLevelLoad * 1000 / StandRender) % (listStandSprite.Length)];
             int index = (int)(((int)(Time.timeSinceLevelLoad * 1000) - bossAttackTime) / AttackRender) % (listAttackSprite.Length);
             // The spell spawns at the player's position on the third-from-last attack frame. It is
             // skipped while a previous effect still exists.
             if (index == listAttackSprite.Length - 3)
             {
-                if (System.String.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listStandSprite[index].name) != 0&&skillEffect==null)
+                if (System.String.Compare(shown, listAttackSprite[index].name) != 0&&skillEffect==null)
                 {
                     this.skillEffect = new Effect(1, new Vector3(GM.Player.Position.x, GM.Player.Position.y, ObjectDeep.playerDeep), true);
                 }

@@ -136,9 +136,9 @@ public class Boss_1_3 : Boss
                     {
                         if (GM.Player.Position.x - Position.x > GM.unit * 2)
                         {
-                            // The walk is random between a tenth of a unit and the gap plus two
-                            // units, so it can pass the player.
-                            bossMoveStep = UnityEngine.Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x + GM.unit * 2);
+                            // The walk is random between a tenth of a unit and the gap less two
+                            // units, so it stops short of the player.
+                            bossMoveStep = UnityEngine.Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x - GM.unit * 2);
                             check = !check;
                         }
                     }
@@ -146,23 +146,26 @@ public class Boss_1_3 : Boss
                     {
                         if (Position.x - GM.Player.Position.x > GM.unit * 2)
                         {
-                            bossMoveStep = (-1) * UnityEngine.Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x + GM.unit * 2);
+                            bossMoveStep = (-1) * UnityEngine.Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x - GM.unit * 2);
                             check = !check;
                         }
                     }
-                    // The time is truncated to whole seconds before scaling; for example, 2.7 s
-                    // gives 2000.
-                    moveIndex = (int)Time.timeSinceLevelLoad * 1000;
+                    // The walk start in milliseconds; for example, 2.7 s gives 2700.
+                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
                 }
             }
         }
-        // Dead projectiles stay in the list; only live ones are updated.
+        // Live projectiles are updated; dead ones are taken out of the list.
         for (int i = 0; i < listWeapon.Count; i++)
         {
             if (listWeapon[i] != null)
                 if (!((EnemyWeapon)listWeapon[i]).isDie)
                 {
                     ((EnemyWeapon)listWeapon[i]).Update();
+                }
+                else
+                {
+                    listWeapon.RemoveAt(i--);
                 }
         }
         // The spell effect runs alongside whatever state the boss is in.
@@ -201,15 +204,16 @@ public class Boss_1_3 : Boss
     {
         if (bossAttackTime > 0)
         {
-            // A stand frame is set first from absolute time; the name check below compares against
-            // it, and the attack frame then overwrites it.
+            // The name check below reads the frame shown before this update; a stand frame is then
+            // set from absolute time, and the attack frame overwrites it.
+            string shown = boss.GetComponent<SpriteRenderer>().sprite.name;
             boss.GetComponent<SpriteRenderer>().sprite = listStandSprite[(int)(Time.timeSinceLevelLoad * 1000 / StandRender) % (listStandSprite.Length)];
             int index = (int)(((int)(Time.timeSinceLevelLoad * 1000) - bossAttackTime) / AttackRender) % (listAttackSprite.Length);
             // The spell spawns at the player's position on the third-from-last frame, but only if
             // no effect exists yet.
             if (index == listAttackSprite.Length - 3)
             {
-                if (System.String.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listStandSprite[index].name) != 0 && skillEffect == null)
+                if (System.String.Compare(shown, listAttackSprite[index].name) != 0 && skillEffect == null)
                 {
                     this.skillEffect = new Effect(1, new Vector3(GM.Player.Position.x, GM.Player.Position.y, ObjectDeep.playerDeep), true);
                 }
@@ -230,12 +234,14 @@ public class Boss_1_3 : Boss
     {
         if (bossAttack2Time > 0)
         {
+            string shown = boss.GetComponent<SpriteRenderer>().sprite.name;
             boss.GetComponent<SpriteRenderer>().sprite = listStandSprite[(int)(Time.timeSinceLevelLoad * 1000 / StandRender) % (listStandSprite.Length)];
             int index = (int)(((int)(Time.timeSinceLevelLoad * 1000) - bossAttack2Time) / AttackRender) % (listAttackSprite.Length);
-            // A projectile is fired from the boss position on the third-from-last attack frame.
+            // A projectile is fired from the boss position on the first update that reaches the
+            // third-from-last attack frame.
             if (index == listAttackSprite.Length - 3)
             {
-                if (System.String.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listStandSprite[index].name) != 0)
+                if (System.String.Compare(shown, listAttackSprite[index].name) != 0)
                 {
                     this.listWeapon.Add(new EnemyWeapon("eWeapon", 0, this.Position));
                 }

@@ -146,9 +146,8 @@ public class Boss_3_2 : Boss
                     {
                         if (GM.Player.Position.x - Position.x > GM.unit * 2)
                         {//不会走到玩家影子上的条件是距离必须大一个单位
-                            // The walk length can reach up to two units past the player, so the
-                            // boss may end up beyond them.
-                            bossMoveStep = Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x + GM.unit * 2);
+                            // The walk length stops two units short of the player.
+                            bossMoveStep = Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x - GM.unit * 2);
                             resolve = true;
                         }
                     }
@@ -156,13 +155,12 @@ public class Boss_3_2 : Boss
                     {
                         if (Position.x - GM.Player.Position.x > GM.unit * 2)
                         {
-                            bossMoveStep = -Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x + GM.unit * 2);
+                            bossMoveStep = -Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x - GM.unit * 2);
                             resolve = true;
                         }
                     }
-                    // The cast applies to the seconds before multiplying, so the walk animation
-                    // origin is rounded down to a whole second.
-                    moveIndex = (int)Time.timeSinceLevelLoad * 1000;
+                    // The walk animation origin, in milliseconds.
+                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
 
                 }
             }
@@ -229,7 +227,7 @@ public class Boss_3_2 : Boss
         // The area effect is spawned three frames before the end of the attack animation and is
         // aimed at where the player stands now; only one exists at a time.
         if (index == listAttackSprite.Length - 3 &&
-            string.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listStandSprite[index].name) != 0 && skillEffect == null
+            string.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listAttackSprite[index].name) != 0 && skillEffect == null
             )
         {
 

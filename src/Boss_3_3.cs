@@ -141,7 +141,7 @@ public class Boss_3_3 : Boss
                     {
                         if (GM.Player.Position.x - Position.x > GM.unit * 2)
                         {//不会走到玩家影子上的条件是距离必须大一个单位
-                            bossMoveStep = Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x + GM.unit * 2);
+                            bossMoveStep = Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x - GM.unit * 2);
                             resolve = true;
                         }
                     }
@@ -149,13 +149,12 @@ public class Boss_3_3 : Boss
                     {
                         if (Position.x - GM.Player.Position.x > GM.unit * 2)
                         {
-                            bossMoveStep = -Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x + GM.unit * 2);
+                            bossMoveStep = -Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x - GM.unit * 2);
                             resolve = true;
                         }
                     }
-                    // The cast applies before multiplying by 1000, so the walk animation origin is
-                    // rounded to a whole second.
-                    moveIndex = (int)Time.timeSinceLevelLoad * 1000;
+                    // The walk animation origin, in milliseconds.
+                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
 
                 }
             }
@@ -228,7 +227,7 @@ public class Boss_3_3 : Boss
         // The area effect is placed at the player's current position three frames before the
         // attack ends, and never while one is already active.
         if (index == listAttackSprite.Length - 3 &&
-            string.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listStandSprite[index].name) != 0 && skillEffect == null
+            string.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listAttackSprite[index].name) != 0 && skillEffect == null
             )
         {
 
@@ -250,13 +249,14 @@ public class Boss_3_3 : Boss
         {
             return;
         }
-        // A stand frame is set first so the name comparison below sees a stand sprite, which lets
-        // the projectile be fired.
+        // The name comparison below reads the frame shown before this update, not the stand frame
+        // set here.
+        string shown = boss.GetComponent<SpriteRenderer>().sprite.name;
         boss.GetComponent<SpriteRenderer>().sprite = listStandSprite[(int)(Time.timeSinceLevelLoad * 1000 / StandRender % listStandSprite.Length)];
         int index = ((int)(Time.timeSinceLevelLoad * 1000) - bossAttack2Time) / AttackRender % (listAttackSprite.Length);
         // This fires one projectile when frame Length-3 is first entered; the attack sprite set
-        // below makes later frames fail the check.
-        if (index == listAttackSprite.Length - 3 && string.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listStandSprite[index].name) != 0)
+        // below makes later updates on that frame fail the check.
+        if (index == listAttackSprite.Length - 3 && string.Compare(shown, listAttackSprite[index].name) != 0)
         {
 
             listWeapon.Add(new EnemyWeapon("eWeapon", 0, Position));

@@ -125,8 +125,8 @@ public class Boss_4_1 : Boss
                         if (GM.Player.Position.x - Position.x > GM.unit * 2)
                         {//不会走到玩家影子上的条件是距离必须大一个单位
                             // A walk is only chosen when the player is more than two units away,
-                            // and it may overshoot the player by up to two units.
-                            bossMoveStep = Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x + GM.unit * 2);
+                            // and it stops two units short of the player.
+                            bossMoveStep = Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x - GM.unit * 2);
                             resolve = true;
                         }
                     }
@@ -134,13 +134,12 @@ public class Boss_4_1 : Boss
                     {
                         if (Position.x - GM.Player.Position.x > GM.unit * 2)
                         {
-                            bossMoveStep = -Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x + GM.unit * 2);
+                            bossMoveStep = -Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x - GM.unit * 2);
                             resolve = true;
                         }
                     }
-                    // The cast truncates the seconds before multiplying; Move in this class does
-                    // not read moveIndex.
-                    moveIndex = (int)Time.timeSinceLevelLoad * 1000;
+                    // Move in this class does not read moveIndex.
+                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
 
                 }
             }
@@ -169,11 +168,12 @@ public class Boss_4_1 : Boss
         {
             return;
         }
-        // Setting a stand frame first lets the name comparison pass, so a projectile fires three
-        // frames before the attack ends.
+        // The name comparison reads the frame shown before this update, so one projectile fires
+        // three frames before the attack ends.
+        string shown = boss.GetComponent<SpriteRenderer>().sprite.name;
         boss.GetComponent<SpriteRenderer>().sprite = listStandSprite[(int)(Time.timeSinceLevelLoad * 1000 / StandRender % listStandSprite.Length)];
         int index = ((int)(Time.timeSinceLevelLoad * 1000) - bossAttackTime) / AttackRender % (listAttackSprite.Length);
-        if (index == listAttackSprite.Length - 3 && string.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listStandSprite[index].name) != 0)
+        if (index == listAttackSprite.Length - 3 && string.Compare(shown, listAttackSprite[index].name) != 0)
         {
 
             listWeapon.Add(new EnemyWeapon("eWeapon", 0, Position));
@@ -194,13 +194,13 @@ public class Boss_4_1 : Boss
     {
         int index = ((int)(Time.timeSinceLevelLoad * 1000) - bossRestTime) / StandRender %
              (listStandSprite.Length);
-        // A rest cycle is counted on entry to frame 3, while the move sprites are shown during
+        // A rest cycle is counted on entry to frame 3, while the stand sprites are shown during
         // rest.
         if (index == 3 && string.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listStandSprite[index].name) != 0)
         {
             bossRestTime -= 1;
         }
-        boss.GetComponent<SpriteRenderer>().sprite = listMoveSprite[index];
+        boss.GetComponent<SpriteRenderer>().sprite = listStandSprite[index];
 
 
 

@@ -130,7 +130,7 @@ public class Boss_4_2 : Boss
                     {
                         if (GM.Player.Position.x - Position.x > GM.unit * 2)
                         {//不会走到玩家影子上的条件是距离必须大一个单位
-                            bossMoveStep = Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x + GM.unit * 2);
+                            bossMoveStep = Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x - GM.unit * 2);
                             resolve = true;
                         }
                     }
@@ -138,11 +138,11 @@ public class Boss_4_2 : Boss
                     {
                         if (Position.x - GM.Player.Position.x > GM.unit * 2)
                         {
-                            bossMoveStep = -Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x + GM.unit * 2);
+                            bossMoveStep = -Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x - GM.unit * 2);
                             resolve = true;
                         }
                     }
-                    moveIndex = (int)Time.timeSinceLevelLoad * 1000;
+                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
 
                 }
             }
@@ -204,12 +204,13 @@ public class Boss_4_2 : Boss
         {
             return;
         }
-        // The stand frame is written first so the name check below passes and the effect spawns on
-        // frame Length-3.
+        // The name check below reads the frame shown before this update, so the effect spawns on
+        // the first update on frame Length-3.
+        string shown = boss.GetComponent<SpriteRenderer>().sprite.name;
         boss.GetComponent<SpriteRenderer>().sprite = listStandSprite[(int)(Time.timeSinceLevelLoad * 1000 / StandRender % listStandSprite.Length)];
         int index = ((int)(Time.timeSinceLevelLoad * 1000) - bossAttackTime) / AttackRender % (listAttackSprite.Length);
         if (index == listAttackSprite.Length - 3 &&
-            string.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listStandSprite[index].name) != 0 && skillEffect == null
+            string.Compare(shown, listAttackSprite[index].name) != 0 && skillEffect == null
             )
         {
 
@@ -272,8 +273,7 @@ public class Boss_4_2 : Boss
 
 
         }
-        // Walk frames are timed from moveIndex, which is set to a whole second when the walk is
-        // chosen.
+        // Walk frames are timed from moveIndex, the millisecond the walk was chosen.
         int index = ((int)(Time.timeSinceLevelLoad * 1000) - moveIndex) / MoveRender % (listMoveSprite.Length);
 
         boss.GetComponent<SpriteRenderer>().sprite = listMoveSprite[index];

@@ -128,19 +128,19 @@ public class Boss_4_3 : Boss {
                         // the loop rolls again.
                         if ((GM.Player.Position.x - Position.x) > GM.unit * 2)
                         {
-                            // The distance can reach the gap plus 2 units, so the boss may walk
-                            // past the player. A 3-unit gap gives 0.1 to 5 units.
-                            bossMoveStep = UnityEngine.Random.Range((GM.unit / 10), (GM.Player.Position.x - Position.x + GM.unit * 2));
+                            // The distance stops 2 units short of the player. A 3-unit gap
+                            // gives 0.1 to 1 unit.
+                            bossMoveStep = UnityEngine.Random.Range((GM.unit / 10), (GM.Player.Position.x - Position.x - GM.unit * 2));
                             Generate = true;
                         }
                     }
                     else
                         if ((Position.x - GM.Player.Position.x ) > GM.unit * 2)
                         {
-                            bossMoveStep = -(UnityEngine.Random.Range((GM.unit / 10), (Position.x - GM.Player.Position.x + GM.unit * 2)));
+                            bossMoveStep = -(UnityEngine.Random.Range((GM.unit / 10), (Position.x - GM.Player.Position.x - GM.unit * 2)));
                             Generate = true;
                         }
-                    moveIndex = (int)Time.timeSinceLevelLoad * 1000;
+                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
                 }
 
 
@@ -189,13 +189,14 @@ public class Boss_4_3 : Boss {
     {
         if(bossAttackTime > 0)
         {   
+            string shown = boss.GetComponent<SpriteRenderer>().sprite.name;
             boss.GetComponent<SpriteRenderer>().sprite = listStandSprite[(int)(Time.timeSinceLevelLoad * 1000 / StandRender) % listStandSprite.Length];
             // Frames advance every AttackRender (180) ms; with 6 frames, frame 3 fires at 540 ms
             // and the attack ends on frame 5 at 900 ms.
             int spriteIndex = ((int)(Time.timeSinceLevelLoad * 1000) - bossAttackTime) / AttackRender % listAttackSprite.Length;
             if (spriteIndex == listAttackSprite.Length - 3)         // khi phat dan
             {
-                if(String.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listStandSprite[spriteIndex].name) != 0)
+                if(String.Compare(shown, listAttackSprite[spriteIndex].name) != 0)
                     if(skillEffect == null)
                     skillEffect = new Effect(1, new Vector3(GM.Player.Position.x, GM.Player.Position.y, ObjectDeep.playerDeep),true);
             }
@@ -211,11 +212,12 @@ public class Boss_4_3 : Boss {
     {
         if (bossAttack2Time > 0)
         {
+            string shown = boss.GetComponent<SpriteRenderer>().sprite.name;
             boss.GetComponent<SpriteRenderer>().sprite = listStandSprite[(int)(Time.timeSinceLevelLoad * 1000 / StandRender) % listStandSprite.Length];
             int spriteIndex = ((int)(Time.timeSinceLevelLoad * 1000) - bossAttack2Time) / AttackRender % listAttackSprite.Length;
             if (spriteIndex == listAttackSprite.Length - 3)         // khi phat dan
             {
-                if (String.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listStandSprite[spriteIndex].name) != 0)
+                if (String.Compare(shown, listAttackSprite[spriteIndex].name) != 0)
                     listWeapon.Add(new EnemyWeapon("eWeapon", 0, Position));
             }
             boss.GetComponent<SpriteRenderer>().sprite = listAttackSprite[spriteIndex];

@@ -122,7 +122,7 @@ public class Boss_2_1 : Boss
                         // otherwise the loop draws again, so close range can only charge or rest.
                         if (GM.Player.Position.x - Position.x > GM.unit * 2)
                         {
-                            bossMoveStep = Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x + GM.unit * 2);
+                            bossMoveStep = Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x - GM.unit * 2);
                             isOut = true;
                         }
                     }
@@ -130,13 +130,12 @@ public class Boss_2_1 : Boss
                     {
                         if (Position.x - GM.Player.Position.x > GM.unit * 2)
                         {
-                            bossMoveStep = -Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x + GM.unit * 2);
+                            bossMoveStep = -Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x - GM.unit * 2);
                             isOut = true;
                         }
                     }
-                    // The cast to int happens before the multiply, so the walk start is rounded
-                    // down to whole seconds times 1000.
-                    moveIndex = (int)Time.timeSinceLevelLoad * 1000;
+                    // The walk start in milliseconds.
+                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
                 }
             }
         }

@@ -106,7 +106,7 @@ public class Boss_2_2 : Boss
                     {
                         if (GM.Player.Position.x - Position.x > GM.unit * 2)
                         {
-                            bossMoveStep = Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x + GM.unit * 2);
+                            bossMoveStep = Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x - GM.unit * 2);
                             isOut = true;
                         }
                     }
@@ -114,11 +114,11 @@ public class Boss_2_2 : Boss
                     {
                         if (Position.x - GM.Player.Position.x > GM.unit * 2)
                         {
-                            bossMoveStep = -Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x + GM.unit * 2);
+                            bossMoveStep = -Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x - GM.unit * 2);
                             isOut = true;
                         }
                     }
-                    moveIndex = (int)Time.timeSinceLevelLoad * 1000;
+                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
                 }
             }
         }
@@ -134,13 +134,14 @@ public class Boss_2_2 : Boss
     void Hit()
     {
         if (bossAttackTime <= 0) { return; }
-        // This sets a stand sprite first so the name check below compares against the stand list
-        // and not the previous attack frame.
+        // The name check below reads the frame shown before this update, not the stand sprite set
+        // here.
+        string shown = boss.GetComponent<SpriteRenderer>().sprite.name;
         boss.GetComponent<SpriteRenderer>().sprite = listStandSprite[(int)(Time.timeSinceLevelLoad * 1000 / StandRender) % listStandSprite.Length];
         int index = (((int)(Time.timeSinceLevelLoad * 1000) - bossAttackTime) / AttackRender) % listAttackSprite.Length;
         // The projectile spawns when the third-from-last attack frame is reached; the name check
         // is meant to fire it once per pass.
-        if (index == listAttackSprite.Length - 3 && string.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listStandSprite[index].name) != 0)
+        if (index == listAttackSprite.Length - 3 && string.Compare(shown, listAttackSprite[index].name) != 0)
         {
             listWeapon.Add(new EnemyWeapon("eWeapon", 0, Position));
         }

@@ -120,7 +120,7 @@ public class Boss_2_3 : Boss
                     {
                         if (GM.Player.Position.x - Position.x > GM.unit * 2)
                         {
-                            bossMoveStep = Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x + GM.unit * 2);
+                            bossMoveStep = Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x - GM.unit * 2);
                             isOut = true;
                         }
                     }
@@ -128,11 +128,11 @@ public class Boss_2_3 : Boss
                     {
                         if (Position.x - GM.Player.Position.x > GM.unit * 2)
                         {
-                            bossMoveStep = -Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x + GM.unit * 2);
+                            bossMoveStep = -Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x - GM.unit * 2);
                             isOut = true;
                         }
                     }
-                    moveIndex = (int)Time.timeSinceLevelLoad * 1000;
+                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
                 }
             }
         }
@@ -190,8 +190,9 @@ public class Boss_2_3 : Boss
     {
         if (bossAttackTime <= 0) { return; }
         int index = (((int)(Time.timeSinceLevelLoad * 1000) - bossAttackTime) / AttackRender) % listAttackSprite.Length;
-        // Between 2 and 5 bullets of random type 1 to 3 are fired when the third-from-last frame
-        // first shows; Random.Range with ints excludes the upper bound.
+        // Between 2 and 5 bullets of random type 1 to 3 are fired, and the freezing area is cast at
+        // the player unless one is still live, when the third-from-last frame first shows;
+        // Random.Range with ints excludes the upper bound.
         if (index == listAttackSprite.Length - 3 && string.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listAttackSprite[index].name) != 0)
         {
             int r = Random.Range(2, 6);
@@ -204,6 +205,10 @@ public class Boss_2_3 : Boss
                 newBullet.setTime = 3000;
                 listWeapon.Add(newBullet);
             }
+            if (skillEffect == null)
+            {
+                skillEffect = new Effect(1, new Vector3(GM.Player.Position.x, GM.Player.Position.y, ObjectDeep.playerDeep), true);
+            }
         }
         boss.GetComponent<SpriteRenderer>().sprite = listAttackSprite[index];
         if (index >= listAttackSprite.Length - 1)
@@ -215,11 +220,12 @@ public class Boss_2_3 : Boss
     void Hit2Skill()
     {
         if (bossAttack2Time <= 0) { return; }
-        // The stand sprite is set first so the name check compares stand names, making the spawn
-        // happen once per pass.
+        // The name check reads the frame shown before this update, not the stand sprite set here,
+        // so the spawn happens once per pass.
+        string shown = boss.GetComponent<SpriteRenderer>().sprite.name;
         boss.GetComponent<SpriteRenderer>().sprite = listStandSprite[(int)(Time.timeSinceLevelLoad * 1000 / StandRender) % listStandSprite.Length];
         int index = (((int)(Time.timeSinceLevelLoad * 1000) - bossAttack2Time) / AttackRender) % listAttackSprite.Length;
-        if (index == listAttackSprite.Length - 3 && string.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listStandSprite[index].name) != 0)
+        if (index == listAttackSprite.Length - 3 && string.Compare(shown, listAttackSprite[index].name) != 0)
         {
             listWeapon.Add(new EnemyWeapon("eWeapon", 0, Position));
         }

@@ -108,7 +108,7 @@ public class Boss_3_1 : Boss
                         // the loop draws again.
                         if (GM.Player.Position.x - Position.x > GM.unit * 2)
                         {
-                            bossMoveStep = Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x + GM.unit * 2);
+                            bossMoveStep = Random.Range(GM.unit / 10, GM.Player.Position.x - Position.x - GM.unit * 2);
                             isOut = true;
                         }
                     }
@@ -116,11 +116,11 @@ public class Boss_3_1 : Boss
                     {
                         if (Position.x - GM.Player.Position.x > GM.unit * 2)
                         {
-                            bossMoveStep = -Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x + GM.unit * 2);
+                            bossMoveStep = -Random.Range(GM.unit / 10, Position.x - GM.Player.Position.x - GM.unit * 2);
                             isOut = true;
                         }
                     }
-                    moveIndex = (int)Time.timeSinceLevelLoad * 1000;
+                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
                 }
             }
         }
@@ -139,7 +139,7 @@ public class Boss_3_1 : Boss
         int index = (((int)(Time.timeSinceLevelLoad * 1000) - bossAttackTime) / AttackRender) % listAttackSprite.Length;
         // One projectile spawns on the third-from-last attack frame; the name check limits it to
         // once per pass.
-        if (index == listAttackSprite.Length - 3 && string.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listStandSprite[index].name) != 0)
+        if (index == listAttackSprite.Length - 3 && string.Compare(boss.GetComponent<SpriteRenderer>().sprite.name, listAttackSprite[index].name) != 0)
         {
             listWeapon.Add(new EnemyWeapon("eWeapon", 0, Position));
         }

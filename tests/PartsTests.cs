@@ -105,6 +105,97 @@ public class PartsTests
         Assert.Equal(80, boss.bosscurrentHP);
     }
 
+    /// <summary>
+    /// The boss classes by id 1's art, as a caller creates one, and its update with no player
+    /// weapons.
+    /// </summary>
+    static dynamic NewBoss(System.Type type)
+    {
+        NewPlayer(new Vector3(-GM.unit * 4, 0, 0));
+        return System.Activator.CreateInstance(type, 1, new Vector3(GM.unit * 3, 0, 0));
+    }
+
+    [Theory]
+    [InlineData(typeof(Boss_1_3), true)]
+    [InlineData(typeof(Boss_2_2), false)]
+    [InlineData(typeof(Boss_2_3), true)]
+    [InlineData(typeof(Boss_3_3), true)]
+    [InlineData(typeof(Boss_4_1), false)]
+    [InlineData(typeof(Boss_4_3), true)]
+    public void AProjectileAttackFiresOneProjectile(System.Type type, bool second)
+    {
+        Play.Boot();
+        dynamic boss = NewBoss(type);
+        // As the boss's chooser starts its projectile attack: the start in milliseconds.
+        int now = (int)(Time.timeSinceLevelLoad * 1000);
+        if (second)
+            boss.bossAttack2Time = now;
+        else
+            boss.bossAttackTime = now;
+        ArrayList none = new ArrayList();
+
+        while (boss.bossAttackTime + boss.bossAttack2Time > 0)
+        {
+            boss.Update(none);
+            Engine.Frame();
+        }
+
+        Assert.Equal(1, (int)boss.listWeapon.Count);
+    }
+
+    [Theory]
+    [InlineData(typeof(Boss_1_1))]
+    [InlineData(typeof(Boss_1_2))]
+    [InlineData(typeof(Boss_1_3))]
+    [InlineData(typeof(Boss_2_1))]
+    [InlineData(typeof(Boss_2_2))]
+    [InlineData(typeof(Boss_2_3))]
+    [InlineData(typeof(Boss_3_1))]
+    [InlineData(typeof(Boss_3_2))]
+    [InlineData(typeof(Boss_3_3))]
+    [InlineData(typeof(Boss_4_1))]
+    [InlineData(typeof(Boss_4_2))]
+    [InlineData(typeof(Boss_4_3))]
+    public void ABossWalksNoCloserThanTwoUnitsToThePlayer(System.Type type)
+    {
+        Play.Boot();
+        // The player stands seven units to the boss's left.
+        dynamic boss = NewBoss(type);
+        ArrayList none = new ArrayList();
+
+        for (int walks = 0; walks < 10; )
+        {
+            // The boss has ended its last action, so this update chooses the next one.
+            boss.bossAttackTime = 0;
+            boss.bossAttack2Time = 0;
+            boss.bossRestTime = 0;
+            boss.bossMoveStep = 0f;
+            boss.Update(none);
+            if (boss.bossMoveStep != 0)
+            {
+                walks++;
+                Assert.InRange((float)-boss.bossMoveStep, 0f, GM.unit * 5 + 0.001f);
+            }
+        }
+    }
+
+    [Fact]
+    public void TheBombBossFreezesThePlayerWhereItStands()
+    {
+        // A map gives the ground its bombs fall to.
+        Play.Boot("Stage_1_1", 2, 2);
+        Boss_2_3 boss = NewBoss(typeof(Boss_2_3));
+        SpriteRenderer player = Play.Find("player").GetComponent<SpriteRenderer>();
+        boss.bossAttackTime = (int)(Time.timeSinceLevelLoad * 1000);
+        ArrayList none = new ArrayList();
+
+        Assert.True(Play.Until(() =>
+        {
+            boss.Update(none);
+            return player.color.r == 0;
+        }, 120));
+    }
+
     [Fact]
     public void ABossProjectileHurtsThePlayerItMeets()
     {
