@@ -68,7 +68,7 @@ public class EnemyWeapon {
 
 	public bool isMaximumDistance(){
 		if(Type == 0){
-			if(Position.x - rootPosition.x > GM.width/3){
+			if(rootPosition.x - Position.x > GM.width/3){
 				return true;
 			}
 		}
@@ -84,7 +84,7 @@ public class EnemyWeapon {
 	public int setTime{
 		set{
 			onTime = value;
-			beginTime = (int)Time.timeSinceLevelLoad*1000;
+			beginTime = (int)(Time.timeSinceLevelLoad*1000);
 		}
 	}
 
@@ -109,7 +109,7 @@ public class EnemyWeapon {
 		weapon.GetComponent<SpriteRenderer>().sprite = listSprite[index];
 
 
-		if(Type > 0 && Type<4 && (int)Time.timeSinceLevelLoad*1000 - beginTime >= onTime && effect == null){
+		if(Type > 0 && Type<4 && (int)(Time.timeSinceLevelLoad*1000) - beginTime >= onTime && effect == null){
 			isBooming = true;
 		}
 		int a = Pos.Collider(Position,WeaponSize*0.8f,GM.Player.Position,GM.Player.PlayerSize*0.8f);

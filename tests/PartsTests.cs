@@ -266,6 +266,26 @@ public class PartsTests
     }
 
     [Fact]
+    public void ABombBlastsWhenItsDelayIsUp()
+    {
+        Play.Boot("Stage_1_1", 2, 2);
+        NewPlayer(new Vector3(-GM.unit * 6, 0, 0));
+        // Set half a second into the level, 300 ms are 18 frames.
+        Play.Frames(30);
+        EnemyWeapon bomb = new EnemyWeapon("bomb", 1, Vector3.zero);
+        bomb.setTime = 300;
+
+        int frames = 0;
+        while (Play.Find("effect2") == null && frames < 120)
+        {
+            Engine.Frame();
+            bomb.Update();
+            frames++;
+        }
+        Assert.InRange(frames, 18, 19);
+    }
+
+    [Fact]
     public void AMovingObjectTurnsAtTheEndsOfItsRange()
     {
         // Level 2's map has one moving object with a range of two units either side.
