@@ -65,6 +65,11 @@ public class Player  {
 
     private bool Died = false;
 
+    /// <summary>
+    /// The sprite name shown before this Update's stand frame; the weapon check reads it.
+    /// </summary>
+    private string shownSprite;
+
     public bool isBring = false;
 
     public Vector3 bringVecotr;
@@ -210,6 +215,7 @@ public class Player  {
 
         // The stand frame is set first. Hurt, attack, weapon, jump and run branches below
         // overwrite it, so it shows only when none of them ran.
+        shownSprite = player.GetComponent<SpriteRenderer> ().sprite.name;
         player.GetComponent<SpriteRenderer> ().sprite = listStandSprite [(int)((Time.timeSinceLevelLoad * 1000 / velocityStand) % listStandSprite.Length)];
 
         
@@ -460,7 +466,7 @@ public class Player  {
             {
 
 
-                if (String.Compare(player.GetComponent<SpriteRenderer>().sprite.name, listUseWeapon[currentFrame].name) != 0)
+                if (String.Compare(shownSprite, listUseWeapon[currentFrame].name) != 0)
                 {
 
                     Event.PLAYER_CREATE_WEAPON.isHanddle = true;
@@ -476,7 +482,7 @@ public class Player  {
             {
 
 
-                if (String.Compare(player.GetComponent<SpriteRenderer>().sprite.name, listUseWeapon[currentFrame].name) != 0)
+                if (String.Compare(shownSprite, listUseWeapon[currentFrame].name) != 0)
                 {
                     Event.PLAYER_CREATE_WEAPON.isHanddle = true;
                 }
@@ -569,7 +575,7 @@ public class Player  {
         }
 
         Position = Position + playerWalkVector;
-        player.GetComponent<SpriteRenderer>().sprite = listRunSprite[(int)((Time.timeSinceLevelLoad * 1000 / velocityStand) % listStandSprite.Length)];
+        player.GetComponent<SpriteRenderer>().sprite = listRunSprite[(int)((Time.timeSinceLevelLoad * 1000 / velocityStand) % listRunSprite.Length)];
     }
 
     public void Move(Vector3 moveVector)
@@ -609,7 +615,7 @@ public class Player  {
                 Position = Position + moveVector;
             }
 
-            player.GetComponent<SpriteRenderer>().sprite = listRunSprite[(int)((Time.timeSinceLevelLoad * 1000 / velocityStand) % listStandSprite.Length)];
+            player.GetComponent<SpriteRenderer>().sprite = listRunSprite[(int)((Time.timeSinceLevelLoad * 1000 / velocityStand) % listRunSprite.Length)];
 
         }
         else if (moveVector.x < 0)
@@ -626,7 +632,7 @@ public class Player  {
                 Position = Position + moveVector;
             }
 
-            player.GetComponent<SpriteRenderer>().sprite = listRunSprite[(int)((Time.timeSinceLevelLoad * 1000 / velocityStand) % listStandSprite.Length)];
+            player.GetComponent<SpriteRenderer>().sprite = listRunSprite[(int)((Time.timeSinceLevelLoad * 1000 / velocityStand) % listRunSprite.Length)];
 
         }
 
@@ -649,7 +655,8 @@ public class Player  {
 
     
     /// <summary>
-    /// Called every frame during death. It plays the death frames at the renderWeapon rate.
+    /// Called every frame during death. It plays the death frames at the renderWeapon rate and
+    /// holds the last one.
     /// </summary>
     public void Die()
     {
@@ -659,19 +666,16 @@ public class Player  {
             playerDieTime = (int)(Time.timeSinceLevelLoad * 1000);
         }
 
-        int currentFrame = (int)((((int)(Time.timeSinceLevelLoad * 1000) - playerDieTime) / renderWeapon) % listDeadSprite.Length);
+        int currentFrame = Math.Min(((int)(Time.timeSinceLevelLoad * 1000) - playerDieTime) / renderWeapon, listDeadSprite.Length - 1);
 
         player.GetComponent<SpriteRenderer>().sprite = listDeadSprite[currentFrame];
 
-        if (currentFrame == listDeadSprite.Length - 1 && playerDieTime > 0)
+        // The last frame stays one second, while the game runs on, before Died and the pause flag
+        // are set.
+        if (currentFrame == listDeadSprite.Length - 1 && playerDieTime > 0 && (int)(Time.timeSinceLevelLoad * 1000) - playerDieTime >= currentFrame * renderWeapon + 1000)
         {
 
             playerDieTime = 0;
-
-            // Blocks the calling thread for one second before Died and the pause flag are set.
-            System.Threading.Thread.Sleep(1000);
-
-
 
             Died = true;
 

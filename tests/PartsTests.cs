@@ -9,10 +9,10 @@ using Xunit;
 /// </summary>
 public class PartsTests
 {
-    static Player NewPlayer(Vector3 pos)
+    static Player NewPlayer(Vector3 pos, int id = 0)
     {
         GM.debugText = new GameObject("debug").AddComponent<Text>();
-        GM.Player = new Player("player", 0, new Vector3(GM.unit / 2, GM.unit / 2, 1), pos);
+        GM.Player = new Player("player", id, new Vector3(GM.unit / 2, GM.unit / 2, 1), pos);
         return GM.Player;
     }
 
@@ -103,6 +103,46 @@ public class PartsTests
         boss.Update(weapons);
 
         Assert.Equal(80, boss.bosscurrentHP);
+    }
+
+    [Fact]
+    public void AWeaponUseRaisesOneWeapon()
+    {
+        Play.Boot();
+        // Player 1 raises its weapon on use frame 3; started off the stand frames' beat.
+        Play.Frames(10);
+        Player player = NewPlayer(new Vector3(-GM.unit * 4, 0, 0), 1);
+        Event.PLAYER_USE_WEAPON.isHanddle = true;
+        int raised = 0;
+        while (Event.PLAYER_USE_WEAPON.isHanddle)
+        {
+            Step(player, 1);
+            // The stage would create the weapon and lower the flag.
+            if (Event.PLAYER_CREATE_WEAPON.isHanddle)
+            {
+                raised++;
+                Event.PLAYER_CREATE_WEAPON.isHanddle = false;
+            }
+        }
+        Assert.Equal(1, raised);
+    }
+
+    [Fact]
+    public void ThePlayerDiesWithoutHoldingUpTheGame()
+    {
+        Play.Boot();
+        Player player = NewPlayer(new Vector3(-GM.unit * 4, 0, 0));
+        System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+        int frames = 0;
+        while (!Event.STAGE_PAUSE.isHanddle && frames < 200)
+        {
+            player.Die();
+            Engine.Frame();
+            frames++;
+        }
+        // Eight death frames of 80 ms, the last held a second of game time: 1560 ms.
+        Assert.InRange(frames, 94, 96);
+        Assert.InRange(watch.ElapsedMilliseconds, 0, 900);
     }
 
     /// <summary>
