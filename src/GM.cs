@@ -48,7 +48,7 @@ public class GM
   {
     // World width comes from the orthographic size and the aspect ratio. For example, size 5 at
     // 16:9 gives width 17.78, height 10 and unit 0.889.
-    GM.width = (float) ((double) Camera.main.orthographicSize * 2.0 * (double) Screen.width / (double) Screen.height);
+    GM.width = (float) (Camera.main.orthographicSize * 2.0 * Screen.width / Screen.height);
     GM.height = Camera.main.orthographicSize * 2f;
     GM.unit = GM.width / 20f;
     GM.rect = new Vector3(GM.width, GM.height, 0.0f);

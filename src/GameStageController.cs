@@ -73,77 +73,77 @@ public class GameStageController : MonoBehaviour
     if (GM.currentLevel > 12)
       GM.currentLevelScale = 0.7f;
     // One map per level number. Every fourth level (4, 8, 12, ...) uses a boss map.
-    this.stage = (StageBase) new Stage11();
+    this.stage = new Stage11();
     if (GM.currentLevel == 1)
-      this.map = (Map) new Map11();
+      this.map = new Map11();
     if (GM.currentLevel == 2)
-      this.map = (Map) new Map12();
+      this.map = new Map12();
     if (GM.currentLevel == 3)
-      this.map = (Map) new Map13();
+      this.map = new Map13();
     if (GM.currentLevel == 4)
-      this.map = (Map) new MapBoss11();
+      this.map = new MapBoss11();
     if (GM.currentLevel == 5)
-      this.map = (Map) new Map14();
+      this.map = new Map14();
     if (GM.currentLevel == 6)
-      this.map = (Map) new Map15();
+      this.map = new Map15();
     if (GM.currentLevel == 7)
-      this.map = (Map) new Map16();
+      this.map = new Map16();
     if (GM.currentLevel == 8)
-      this.map = (Map) new MapBoss12();
+      this.map = new MapBoss12();
     if (GM.currentLevel == 9)
-      this.map = (Map) new Map17();
+      this.map = new Map17();
     if (GM.currentLevel == 10)
-      this.map = (Map) new Map18();
+      this.map = new Map18();
     if (GM.currentLevel == 11)
-      this.map = (Map) new Map19();
+      this.map = new Map19();
     if (GM.currentLevel == 12)
-      this.map = (Map) new MapBoss13();
+      this.map = new MapBoss13();
     if (GM.currentLevel == 13)
-      this.map = (Map) new Map21();
+      this.map = new Map21();
     if (GM.currentLevel == 14)
-      this.map = (Map) new Map22();
+      this.map = new Map22();
     if (GM.currentLevel == 15)
-      this.map = (Map) new Map23();
+      this.map = new Map23();
     if (GM.currentLevel == 16)
-      this.map = (Map) new MapBoss21();
+      this.map = new MapBoss21();
     if (GM.currentLevel == 17)
-      this.map = (Map) new Map24();
+      this.map = new Map24();
     if (GM.currentLevel == 18)
-      this.map = (Map) new Map25();
+      this.map = new Map25();
     if (GM.currentLevel == 19)
-      this.map = (Map) new Map26();
+      this.map = new Map26();
     if (GM.currentLevel == 20)
-      this.map = (Map) new MapBoss22();
+      this.map = new MapBoss22();
     if (GM.currentLevel == 21)
-      this.map = (Map) new Map27();
+      this.map = new Map27();
     if (GM.currentLevel == 22)
-      this.map = (Map) new Map28();
+      this.map = new Map28();
     if (GM.currentLevel == 23)
-      this.map = (Map) new Map29();
+      this.map = new Map29();
     if (GM.currentLevel == 24)
-      this.map = (Map) new MapBoss23();
+      this.map = new MapBoss23();
     if (GM.currentLevel == 25)
-      this.map = (Map) new Map31();
+      this.map = new Map31();
     if (GM.currentLevel == 26)
-      this.map = (Map) new Map32();
+      this.map = new Map32();
     if (GM.currentLevel == 27)
-      this.map = (Map) new Map33();
+      this.map = new Map33();
     if (GM.currentLevel == 28)
-      this.map = (Map) new MapBoss31();
+      this.map = new MapBoss31();
     if (GM.currentLevel == 29)
-      this.map = (Map) new Map34();
+      this.map = new Map34();
     if (GM.currentLevel == 30)
-      this.map = (Map) new Map35();
+      this.map = new Map35();
     if (GM.currentLevel == 31)
-      this.map = (Map) new Map36();
+      this.map = new Map36();
     if (GM.currentLevel == 32)
-      this.map = (Map) new MapBoss32();
+      this.map = new MapBoss32();
     if (GM.currentLevel == 33)
-      this.map = (Map) new Map37();
+      this.map = new Map37();
     if (GM.currentLevel == 34)
-      this.map = (Map) new Map38();
+      this.map = new Map38();
     if (GM.currentLevel == 35)
-      this.map = (Map) new Map39();
+      this.map = new Map39();
     if (this.menu == null)
       this.menu = new StageMenu();
     else
@@ -159,11 +159,11 @@ public class GameStageController : MonoBehaviour
     this.gameClearText = new Image("UI/StageClear", new Vector3(0.0f, GM.height / 1.5f, -3f), new Vector3(GM.unit * 3f, GM.unit * 3f, GM.unit));
     this.timeFinishStage = -1;
     // All stage timers are milliseconds since scene load.
-    this.timeBeginStage = (int) ((double) Time.timeSinceLevelLoad * 1000.0);
+    this.timeBeginStage = (int) (Time.timeSinceLevelLoad * 1000.0);
     // sumBox is the number of item boxes owned. When it is above zero, the item picker opens
     // before play starts.
     this.sumBox = ItemManager.findBoxsItem(ref this.listItemBox, ref this.listNumItemBox);
-    Debug.Log((object) ("SumBox " + (object) this.sumBox));
+    Debug.Log("SumBox " + this.sumBox);
   }
 
   private void Update()
@@ -193,31 +193,31 @@ public class GameStageController : MonoBehaviour
     if (Input.GetKey(KeyCode.Q))
     {
       Event.STAGE_TIME_FREEZE.isHanddle = true;
-      Event.STAGE_TIME_FREEZE.type = (int) ((double) Time.timeSinceLevelLoad * 1000.0);
+      Event.STAGE_TIME_FREEZE.type = (int) (Time.timeSinceLevelLoad * 1000.0);
       GM.timeFreeze = 5000;
     }
     // After 300 ms the level number spins in. Scale grows by unit*2/36 per frame, so it reaches 2
     // units after 36 frames, turning 20 degrees each frame. The index (level-1) % 24 makes levels
     // past 24 reuse sprites.
-    if ((int) ((double) Time.timeSinceLevelLoad * 1000.0) - this.timeBeginStage > 300 && !this.isLevelSpin)
+    if ((int) (Time.timeSinceLevelLoad * 1000.0) - this.timeBeginStage > 300 && !this.isLevelSpin)
     {
       if (this.gameLevelText == null)
         this.gameLevelText = new Image(this.listSpriteLevel[(GM.currentLevel - 1) % 24], new Vector3(0.0f, 0.0f, -3f), new Vector3(0.0f, 0.0f, GM.unit));
-      else if ((double) this.gameLevelText.Scale < (double) GM.unit * 2.0)
+      else if (this.gameLevelText.Scale < GM.unit * 2f)
       {
-        this.gameLevelText.Scale += (float) ((double) GM.unit * 2.0 / 36.0);
+        this.gameLevelText.Scale += (float) (GM.unit * 2.0 / 36.0);
         this.gameLevelText.Rotation += new Vector3(0.0f, 0.0f, 20f);
       }
     }
     // Runs once at 2000 ms. A tutorial shows only when the level is the newest unlocked one and
     // has no medal yet (< 0). Otherwise the item picker is offered if boxes exist.
-    if ((int) ((double) Time.timeSinceLevelLoad * 1000.0) - this.timeBeginStage > 2000 && !this.isTut)
+    if ((int) (Time.timeSinceLevelLoad * 1000.0) - this.timeBeginStage > 2000 && !this.isTut)
     {
       this.isTut = true;
       this.isLevelSpin = true;
       if (this.gameLevelText != null)
         this.gameLevelText.Destroy();
-      this.gameLevelText = (Image) null;
+      this.gameLevelText = null;
       if (GM.numberLevelUnlock == 1 && GM.listMedalLevel[0] < 0 && GM.currentLevel == 1)
       {
         Event.STAGE_TUT_TIME.type = 1;
@@ -248,16 +248,16 @@ public class GameStageController : MonoBehaviour
       if (this.tut == null)
       {
         if (Event.STAGE_TUT_TIME.type == 1)
-          this.tut = (TutorialScreen) new TutTap();
+          this.tut = new TutTap();
         if (Event.STAGE_TUT_TIME.type == 2)
-          this.tut = (TutorialScreen) new TutSlash();
+          this.tut = new TutSlash();
         if (Event.STAGE_TUT_TIME.type == 3)
-          this.tut = (TutorialScreen) new TutSleepZombie();
+          this.tut = new TutSleepZombie();
         // Types 1-3 return here right after creating their screen, and type 4 creates its own
         // below.
         if (Event.STAGE_TUT_TIME.type != 4)
           return;
-        this.tut = (TutorialScreen) new TutJumpZombie();
+        this.tut = new TutJumpZombie();
       }
       else
         this.tut.Update();
@@ -267,7 +267,7 @@ public class GameStageController : MonoBehaviour
       // Once the tutorial finishes, the item picker follows if boxes exist.
       if (this.tut != null && this.tut.Die)
       {
-        this.tut = (TutorialScreen) null;
+        this.tut = null;
         if (this.sumBox > 0)
           Event.STAGE_USE_ITEM_BEFORE.isHanddle = true;
       }
@@ -277,7 +277,7 @@ public class GameStageController : MonoBehaviour
       else
       {
         if (this.pauseMenu != null && !this.pauseMenu.isLive)
-          this.pauseMenu = (PauseMenu) null;
+          this.pauseMenu = null;
         if (Event.STAGE_USE_ITEM_BEFORE.isHanddle)
         {
           // The picker is created only once. While it exists, the rest of the frame is skipped.
@@ -299,7 +299,7 @@ public class GameStageController : MonoBehaviour
             int numberItem = ItemManager.GetNumberItem(207);
             if (Event.STAGE_TIME_FREEZE.type == 0)
             {
-              Event.STAGE_TIME_FREEZE.type = (int) ((double) Time.timeSinceLevelLoad * 1000.0);
+              Event.STAGE_TIME_FREEZE.type = (int) (Time.timeSinceLevelLoad * 1000.0);
               if (numberItem > 0)
               {
                 ItemManager.UseItem(207, 1);
@@ -311,7 +311,7 @@ public class GameStageController : MonoBehaviour
                 Event.STAGE_TIME_FREEZE.type = 0;
               }
             }
-            if ((int) ((double) Time.timeSinceLevelLoad * 1000.0) - Event.STAGE_TIME_FREEZE.type > 5000)
+            if ((int) (Time.timeSinceLevelLoad * 1000.0) - Event.STAGE_TIME_FREEZE.type > 5000)
             {
               Event.STAGE_TIME_FREEZE.isHanddle = false;
               Event.STAGE_TIME_FREEZE.type = 0;
@@ -320,8 +320,8 @@ public class GameStageController : MonoBehaviour
           // timeFinishStage is -1 while idle, then the time the last enemy died, then -2 once the
           // clear fired. This gives a single 3000 ms delay before the clear.
           if (GM.numberEnemy == 0 && this.timeFinishStage == -1 && this.GameState >= 0)
-            this.timeFinishStage = (int) ((double) Time.timeSinceLevelLoad * 1000.0);
-          if (this.timeFinishStage > 0 && (int) ((double) Time.timeSinceLevelLoad * 1000.0) - this.timeFinishStage > 3000)
+            this.timeFinishStage = (int) (Time.timeSinceLevelLoad * 1000.0);
+          if (this.timeFinishStage > 0 && (int) (Time.timeSinceLevelLoad * 1000.0) - this.timeFinishStage > 3000)
           {
             this.timeFinishStage = -2;
             Event.STAGE_CLEAR.isHanddle = true;
@@ -335,7 +335,7 @@ public class GameStageController : MonoBehaviour
           {
             if (!GameStageController.auVictorySong.isPlaying)
               GameStageController.auVictorySong.Play();
-            if ((double) this.gameClearText.Position.y > (double) GM.unit)
+            if (this.gameClearText.Position.y > GM.unit)
               this.gameClearText.Position -= new Vector3(0.0f, GM.unit / 4f, 0.0f);
             this.map.Update(this.listWeapon);
             this.menu.Update();
@@ -356,7 +356,7 @@ public class GameStageController : MonoBehaviour
             {
               // The overlay fades in at alpha 0.01 per frame, about 100 frames. Only then does the
               // level reload.
-              if ((UnityEngine.Object) this.overlayBG == (UnityEngine.Object) null)
+              if (this.overlayBG == null)
               {
                 this.overlayBG = new GameObject("overlay");
                 this.overlayBG.AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("OverlayScreen2");
@@ -364,13 +364,13 @@ public class GameStageController : MonoBehaviour
                 Sprite sprite = this.overlayBG.GetComponent<SpriteRenderer>().sprite;
                 // Takes the larger of the two ratios so the sprite covers the screen. For example,
                 // a 10x10 sprite on 17.78x10 gives max(1.778, 1) = 1.778.
-                float num = (double) GM.width / (double) sprite.bounds.size.x <= (double) GM.height / (double) sprite.bounds.size.y ? GM.height / sprite.bounds.size.y : GM.width / sprite.bounds.size.x;
-                this.overlayBG.transform.localScale = new Vector3(num, num, 1f);
+                float scale = GM.width / sprite.bounds.size.x <= GM.height / sprite.bounds.size.y ? GM.height / sprite.bounds.size.y : GM.width / sprite.bounds.size.x;
+                this.overlayBG.transform.localScale = new Vector3(scale, scale, 1f);
                 Color color = this.overlayBG.GetComponent<SpriteRenderer>().color;
                 color.a = 0.0f;
                 this.overlayBG.GetComponent<SpriteRenderer>().color = color;
               }
-              else if ((double) this.overlayBG.GetComponent<SpriteRenderer>().color.a < 1.0)
+              else if (this.overlayBG.GetComponent<SpriteRenderer>().color.a < 1f)
               {
                 Color color = this.overlayBG.GetComponent<SpriteRenderer>().color;
                 color.a += 1f / 100f;
@@ -378,12 +378,12 @@ public class GameStageController : MonoBehaviour
               }
               else
               {
-                Debug.Log((object) "overlay");
+                Debug.Log("overlay");
                 Event.MAIN_PLAY_EVENT.isHanddle = true;
                 Event.STAGE_NEXT_LEVEL.isHanddle = false;
                 Event.STAGE_LOSE_RESET.isHanddle = false;
                 this.restartAllData();
-                UnityEngine.Object.Destroy((UnityEngine.Object) this.overlayBG);
+                UnityEngine.Object.Destroy(this.overlayBG);
                 this.Init();
               }
             }
@@ -422,7 +422,7 @@ public class GameStageController : MonoBehaviour
               }
               // Stamped on the first frame of normal play.
               if (GM.gameBeginTime < 0)
-                GM.gameBeginTime = (int) ((double) Time.timeSinceLevelLoad * 1000.0);
+                GM.gameBeginTime = (int) (Time.timeSinceLevelLoad * 1000.0);
               this.map.Update(this.listWeapon);
               this.menu.Update();
               this.stage.Update();
@@ -457,8 +457,8 @@ public class GameStageController : MonoBehaviour
   /// </summary>
   private void loadAudio()
   {
-    GameObject gameObject = new GameObject("auBG");
-    GameStageController.auBG = gameObject.AddComponent<AudioSource>();
+    GameObject auObj = new GameObject("auBG");
+    GameStageController.auBG = auObj.AddComponent<AudioSource>();
     GameStageController.auBG.loop = true;
     GameStageController.auBG.volume = 0.3f;
     if (GM.MapLevel == 0)
@@ -472,11 +472,11 @@ public class GameStageController : MonoBehaviour
       GameStageController.auBG.clip = (AudioClip) Resources.Load("Sound/DesertTheme");
     else
       GameStageController.auBG.clip = (AudioClip) Resources.Load("Sound/Grasslands");
-    GameStageController.auVictory = gameObject.AddComponent<AudioSource>();
+    GameStageController.auVictory = auObj.AddComponent<AudioSource>();
     GameStageController.auVictory.loop = false;
     GameStageController.auVictory.volume = 0.5f;
     GameStageController.auVictory.clip = (AudioClip) Resources.Load("Sound/Victory");
-    GameStageController.auVictorySong = gameObject.AddComponent<AudioSource>();
+    GameStageController.auVictorySong = auObj.AddComponent<AudioSource>();
     GameStageController.auVictorySong.loop = false;
     GameStageController.auVictorySong.volume = 0.5f;
     GameStageController.auVictorySong.clip = (AudioClip) Resources.Load("Sound/VictorySong");

@@ -22,48 +22,48 @@ public class ReadMapFile
   /// </summary>
   public int[,] Load(string fileName)
   {
-    int[,] numArray = (int[,]) null;
+    int[,] layout = null;
     try
     {
       TextAsset textAsset = Resources.Load<TextAsset>(fileName);
-      if ((UnityEngine.Object) textAsset != (UnityEngine.Object) null)
+      if (textAsset != null)
       {
-        using (StreamReader streamReader = new StreamReader((Stream) new MemoryStream(textAsset.bytes)))
+        using (StreamReader streamReader = new StreamReader(new MemoryStream(textAsset.bytes)))
         {
-          int num = ReadMapFile.MAX_ROW_MAP - 1;
-          string str;
+          int row = ReadMapFile.MAX_ROW_MAP - 1;
+          string line;
           do
           {
-            str = streamReader.ReadLine();
-            if (str != null)
+            line = streamReader.ReadLine();
+            if (line != null)
             {
-              string[] strArray = str.Split(',');
-              this.maxLine = strArray.Length;
+              string[] values = line.Split(',');
+              this.maxLine = values.Length;
               // MAX_COL_MAP is static and is reset by every line, so it ends up as the width of
               // the last line read. The array is sized from the first line only.
               ReadMapFile.MAX_COL_MAP = this.maxLine;
-              if (numArray == null)
-                numArray = new int[ReadMapFile.MAX_ROW_MAP, ReadMapFile.MAX_COL_MAP];
-              if (strArray.Length > 0)
+              if (layout == null)
+                layout = new int[ReadMapFile.MAX_ROW_MAP, ReadMapFile.MAX_COL_MAP];
+              if (values.Length > 0)
               {
-                for (int index = 0; index < strArray.Length; ++index)
-                  numArray[num, index] = int.Parse(strArray[index]);
+                for (int index = 0; index < values.Length; ++index)
+                  layout[row, index] = int.Parse(values[index]);
               }
-              --num;
+              --row;
             }
           }
-          while (str != null);
+          while (line != null);
           streamReader.Close();
-          return numArray;
+          return layout;
         }
       }
-      Debug.Log((object) "not found file ");
-      return numArray;
+      Debug.Log("not found file ");
+      return layout;
     }
     catch (System.Exception ex)
     {
-      Debug.Log((object) ("{0}\n" + ex.Message));
-      return (int[,]) null;
+      Debug.Log("{0}\n" + ex.Message);
+      return null;
     }
   }
 }
