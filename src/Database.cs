@@ -105,15 +105,15 @@ public class Database
                         totalPlay.SetValueAsync(tmp + 1);
                     }
                 });
-            DatabaseReference tmpPoint = userRef.Child("total_point");
-            tmpPoint.GetValueAsync().ContinueWith(
+            DatabaseReference totalPoint = userRef.Child("total_point");
+            totalPoint.GetValueAsync().ContinueWith(
             task =>
             {
                 if (task.IsCompleted)
                 {
                     DataSnapshot dataValue = task.Result;
                     int tmp = int.Parse(dataValue.GetRawJsonValue());
-                    tmpPoint.SetValueAsync(tmp + point);
+                    totalPoint.SetValueAsync(tmp + point);
                 }
             });
         }
@@ -209,9 +209,9 @@ public class Database
         FirebaseEditorExtensions.SetEditorDatabaseUrl(FirebaseApp.DefaultInstance, "https://game-db.example/");
 
         DatabaseReference dbRef = FirebaseDatabase.DefaultInstance.RootReference;
-        var timeStamp = SystemInfo.deviceUniqueIdentifier;
+        var deviceId = SystemInfo.deviceUniqueIdentifier;
 
-        DatabaseReference userInfo = dbRef.Child("user_info").Child(timeStamp);
+        DatabaseReference userInfo = dbRef.Child("user_info").Child(deviceId);
         if (userInfo == null) return true;
         DatabaseReference lastShare = userInfo.Child("timeShare");
         lastShare.GetValueAsync().ContinueWith(
@@ -239,11 +239,11 @@ public class Database
         FirebaseEditorExtensions.SetEditorDatabaseUrl(FirebaseApp.DefaultInstance, "https://game-db.example/");
 
         DatabaseReference dbRef = FirebaseDatabase.DefaultInstance.RootReference;
-        var timeStamp = SystemInfo.deviceUniqueIdentifier;
+        var deviceId = SystemInfo.deviceUniqueIdentifier;
 
-        DatabaseReference userInfo = dbRef.Child("gamezombie").Child("share_link");
-        if (userInfo != null)
-            userInfo.GetValueAsync().ContinueWith(
+        DatabaseReference shareLink = dbRef.Child("gamezombie").Child("share_link");
+        if (shareLink != null)
+            shareLink.GetValueAsync().ContinueWith(
            task =>
           {
               if (task.IsCompleted)

@@ -11,11 +11,11 @@ public class ItemButton : GameButton {
         float[] unitItem = { GM.unit * 1.8f, GM.unit * 1.5f, GM.unit * 1.5f };
         float[] diaitemunit = { GM.unit * 1.8f, GM.unit * 1.5f, GM.unit * 1.5f };
         ID = IDItem;
-        int i = IDItem / 100; //type of item 
-        int j = IDItem % 100 - 1; //position item in type
-        Debug.Log("id item " + j + " " + i + "  " + ID);
-        string path = i == 1 ? ResourcePath.listItemButtonPath[j] : ResourcePath.listItemButtonDiaPath[j - 6];
-        float sizeItem = i == 1 ? unitItem[j] : diaitemunit[j - 6];
+        int typeItem = IDItem / 100; //type of item 
+        int indexItem = IDItem % 100 - 1; //position item in type
+        Debug.Log("id item " + indexItem + " " + typeItem + "  " + ID);
+        string path = typeItem == 1 ? ResourcePath.listItemButtonPath[indexItem] : ResourcePath.listItemButtonDiaPath[indexItem - 6];
+        float sizeItem = typeItem == 1 ? unitItem[indexItem] : diaitemunit[indexItem - 6];
         Sprite spriteItem = Resources.Load<Sprite>(path);
         Icon = new Image(spriteItem, pos + new Vector3(0, -GM.unit / 8, -0.1f), new Vector3(sizeItem, sizeItem, 1));
         Icon.blur(0.6f);

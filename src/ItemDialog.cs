@@ -35,15 +35,15 @@ public class ItemDialog {
 		overlayBG = new GameObject("overlay");
 		overlayBG.AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("OverlayScreen");
 		overlayBG.transform.position = new Vector3(0, (type == 1 ? GM.unit : 0), ObjectDeep.IntroAnimDeep + 0.2f);
-		Sprite temp = overlayBG.GetComponent<SpriteRenderer>().sprite as Sprite;
+		Sprite overlaySprite = overlayBG.GetComponent<SpriteRenderer>().sprite;
 		// Take the larger of the two ratios so the overlay covers the whole screen in both
 		// directions. For example, a 10x20 screen with a 5x5 sprite gives max(2, 4) = 4.
-		float f = GM.width / temp.bounds.size.x > GM.height / temp.bounds.size.y ? GM.width / temp.bounds.size.x : GM.height / temp.bounds.size.y;
+		float overlayScale = GM.width / overlaySprite.bounds.size.x > GM.height / overlaySprite.bounds.size.y ? GM.width / overlaySprite.bounds.size.x : GM.height / overlaySprite.bounds.size.y;
 
-		overlayBG.transform.localScale = new Vector3(f, f, 1);
-		Color tmp = overlayBG.GetComponent<SpriteRenderer>().color;
-		tmp.a = 0.6f;
-		overlayBG.GetComponent<SpriteRenderer>().color = tmp;
+		overlayBG.transform.localScale = new Vector3(overlayScale, overlayScale, 1);
+		Color overlayColor = overlayBG.GetComponent<SpriteRenderer>().color;
+		overlayColor.a = 0.6f;
+		overlayBG.GetComponent<SpriteRenderer>().color = overlayColor;
 		Vector3 bgSize = BG.GetComponent<SpriteRenderer>().bounds.size;
 			itemIcon = item;
 			item.transform.localScale = item.transform.localScale * 2f;
@@ -87,10 +87,10 @@ public class ItemDialog {
 		buyBtn.Destroy();
 		overlayBG = null;
 		if(coinText != null) {
-			coinText.Update("", Vector3.zero, 100, 0);
+			coinText.Update("", Vector3.zero, 100, CustomText.LEFT);
 		}
 		if(totalText != null) {
-			totalText.Update("", Vector3.zero, 100, 0);
+			totalText.Update("", Vector3.zero, 100, CustomText.LEFT);
 		}
 		coinText = null;
 		totalText = null;

@@ -54,14 +54,14 @@ public class PauseMenu {
 		overlayBG = new GameObject("overlay");
 		overlayBG.AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("OverlayScreen");
 		overlayBG.transform.position = new Vector3(0, (type == 1 ? GM.unit : 0), -5.9f);
-		Sprite temp = overlayBG.GetComponent<SpriteRenderer>().sprite as Sprite;
+		Sprite overlaySprite = overlayBG.GetComponent<SpriteRenderer>().sprite;
 		// Scale by the larger axis ratio so the overlay fills the screen whichever side is longer.
-		float f = GM.width / temp.bounds.size.x > GM.height / temp.bounds.size.y ? GM.width / temp.bounds.size.x : GM.height / temp.bounds.size.y;
+		float overlayScale = GM.width / overlaySprite.bounds.size.x > GM.height / overlaySprite.bounds.size.y ? GM.width / overlaySprite.bounds.size.x : GM.height / overlaySprite.bounds.size.y;
 
-		overlayBG.transform.localScale = new Vector3(f, f, 1);
-		Color tmp = overlayBG.GetComponent<SpriteRenderer>().color;
-		tmp.a = 0.6f;
-		overlayBG.GetComponent<SpriteRenderer>().color = tmp;
+		overlayBG.transform.localScale = new Vector3(overlayScale, overlayScale, 1);
+		Color overlayColor = overlayBG.GetComponent<SpriteRenderer>().color;
+		overlayColor.a = 0.6f;
+		overlayBG.GetComponent<SpriteRenderer>().color = overlayColor;
 		Vector3 bgSize = BG.GetComponent<SpriteRenderer>().bounds.size;
 		// The home button exists for every type, so Destroy calls it without a null check. Its
 		// event is assigned after the branches.
@@ -77,9 +77,9 @@ public class PauseMenu {
 			rankSprite = Resources.LoadAll<Sprite>("UI/stars");
 			rank = new Image(rankSprite[0], new Vector3(0, GM.unit * 1.3f, deepZ - 0.1f), new Vector3(GM.unit * 1.5f, GM.unit * 1.5f, 1));
 			coinText = new CustomText("34", GM.unit * 1.8f, deepZ - 0.1f, CustomText.LEFT, false, 1);
-			coinText.Update(GM.currentCoin.ToString(), new Vector3(-GM.unit * 4.6f, -GM.unit * 0.9f, -4f), 100, 0);
+			coinText.Update(GM.currentCoin.ToString(), new Vector3(-GM.unit * 4.6f, -GM.unit * 0.9f, -4f), 100, CustomText.LEFT);
 			totalText = new CustomText("34", GM.unit * 1.8f, deepZ - 0.1f, CustomText.LEFT, false, 1);
-			totalText.Update(GM.totalCoin.ToString(), new Vector3(GM.unit * 2.1f, -GM.unit * 0.9f, -4f), 100, 0);
+			totalText.Update(GM.totalCoin.ToString(), new Vector3(GM.unit * 2.1f, -GM.unit * 0.9f, -4f), 100, CustomText.LEFT);
 			nextLevelBtn = new GameButton("nextlevel", "UI/nextButton", BG.transform.position + new Vector3(0, -bgSize.y / 2 + GM.unit * 0.5f, -0.5f), new Vector3(GM.unit * 2, GM.unit * 2, 1), 10);
 			nextLevelBtn.ButtonTapEvent = Event.STAGE_NEXT_LEVEL;
 			faceBtn = new GameButton("face", "UI/faceBtn", BG.transform.position + new Vector3(GM.unit * 4.2f, -bgSize.y / 1.8f + GM.unit, -0.5f), new Vector3(GM.unit * 1.6f, GM.unit * 1.6f, 1), 10);
@@ -108,7 +108,7 @@ public class PauseMenu {
 	/// </summary>
 	public PauseMenu(float deepZ, int[] listNumberBox) : this(deepZ, 4) {
 		Sprite[] arrBoxSprite = Resources.LoadAll<Sprite>("Shop/ItemIcon");
-		Sprite[] blast = Resources.LoadAll<Sprite>("Shop/ItemDiaIcon");
+		Sprite[] arrDiaSprite = Resources.LoadAll<Sprite>("Shop/ItemDiaIcon");
 		Vector3 bgSize = BG.GetComponent<SpriteRenderer>().bounds.size;
 		rank = new Image("UI/ChooseBoxText", new Vector3(0, GM.unit * 1.3f, deepZ - 0.1f), new Vector3(GM.unit * 1.5f, GM.unit * 1.5f, 1));
 		nextLevelBtn = new GameButton("nextlevel", "UI/resume", BG.transform.position + new Vector3(0, -bgSize.y / 1.8f + GM.unit, -0.5f), new Vector3(GM.unit * 2, GM.unit * 2, 1), 10);
@@ -120,21 +120,21 @@ public class PauseMenu {
 		// Only boxes with a positive count are shown, laid out by how many there are: one is
 		// centred, two sit at ±2 units, three at -3, 0 and +3.
 		if(listNumberBox[0] > 0) {
-			float temp = (count == 1 ? 0 : (count == 2 ?  -GM.unit * 2 : -GM.unit * 3));
-			box1 = new GameButton("box1", arrBoxSprite[1], null, BG.transform.position + new Vector3(temp, -GM.unit * 2, -0.5f), new Vector3(GM.unit * 2, GM.unit * 2, 1), 1);
+			float offsetX = (count == 1 ? 0 : (count == 2 ?  -GM.unit * 2 : -GM.unit * 3));
+			box1 = new GameButton("box1", arrBoxSprite[1], null, BG.transform.position + new Vector3(offsetX, -GM.unit * 2, -0.5f), new Vector3(GM.unit * 2, GM.unit * 2, 1), 1);
 			box1.ButtonTapEvent = BOX_CHOOSE_EVENT;
 			box1.EventValue = 1;
 		}
 		if(listNumberBox[1] > 0) {
 			// With two boxes, box2 goes right if box1 is shown and left if it is not.
-			float temp = (count == 1 ? 0 : (count == 2 ? (listNumberBox[0] > 0 ? GM.unit * 2 : -GM.unit * 2) : 0));
-			box2 = new GameButton("box2", arrBoxSprite[2], null, BG.transform.position + new Vector3(temp, -GM.unit * 2, -0.5f), new Vector3(GM.unit * 2, GM.unit * 2, 1), 1);
+			float offsetX = (count == 1 ? 0 : (count == 2 ? (listNumberBox[0] > 0 ? GM.unit * 2 : -GM.unit * 2) : 0));
+			box2 = new GameButton("box2", arrBoxSprite[2], null, BG.transform.position + new Vector3(offsetX, -GM.unit * 2, -0.5f), new Vector3(GM.unit * 2, GM.unit * 2, 1), 1);
 			box2.ButtonTapEvent = BOX_CHOOSE_EVENT;
 			box2.EventValue = 2;
 		}
 		if(listNumberBox[2] > 0) {
-			float temp = (count == 1 ? 0 : (count == 2 ?  GM.unit * 2 : GM.unit * 3));
-			box3 = new GameButton("box3", blast[6], null, BG.transform.position + new Vector3(temp, -GM.unit * 2, -0.5f), new Vector3(GM.unit * 2, GM.unit * 2, 1), 1);
+			float offsetX = (count == 1 ? 0 : (count == 2 ?  GM.unit * 2 : GM.unit * 3));
+			box3 = new GameButton("box3", arrDiaSprite[6], null, BG.transform.position + new Vector3(offsetX, -GM.unit * 2, -0.5f), new Vector3(GM.unit * 2, GM.unit * 2, 1), 1);
 			box3.ButtonTapEvent = BOX_CHOOSE_EVENT;
 			box3.EventValue = 3;
 		}
@@ -227,10 +227,10 @@ public class PauseMenu {
 		overlayBG = null;
 		// The texts are blanked rather than destroyed.
 		if(coinText != null) {
-			coinText.Update("", Vector3.zero, 100, 0);
+			coinText.Update("", Vector3.zero, 100, CustomText.LEFT);
 		}
 		if(totalText != null) {
-			totalText.Update("", Vector3.zero, 100, 0);
+			totalText.Update("", Vector3.zero, 100, CustomText.LEFT);
 		}
 		coinText = null;
 		totalText = null;

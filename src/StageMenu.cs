@@ -18,17 +18,17 @@ public class StageMenu
     // Raises STAGE_PAUSE with value 1, the same pause type the controller opens with the Z key.
     this.pauseButton.ButtonTapEvent = Event.STAGE_PAUSE;
     this.pauseButton.EventValue = 1;
-    Image image = new Image("UI/BGcoin", new UnityEngine.Vector3(GM.unit * 4.3f, GM.height / 2f - GM.unit * 1.1f, -3f), new UnityEngine.Vector3(GM.unit * 1.5f, GM.unit * 1.5f, 1f));
-    Image image2 = new Image("Item/coinGold", new UnityEngine.Vector3(GM.unit * 2.5f, GM.height / 2f - GM.unit * 1.1f, -3.1f), new UnityEngine.Vector3(GM.unit / 1.9f, GM.unit / 1.8f, 1f));
+    Image coinBG = new Image("UI/BGcoin", new UnityEngine.Vector3(GM.unit * 4.3f, GM.height / 2f - GM.unit * 1.1f, -3f), new UnityEngine.Vector3(GM.unit * 1.5f, GM.unit * 1.5f, 1f));
+    Image coinIcon = new Image("Item/coinGold", new UnityEngine.Vector3(GM.unit * 2.5f, GM.height / 2f - GM.unit * 1.1f, -3.1f), new UnityEngine.Vector3(GM.unit / 1.9f, GM.unit / 1.8f, 1f));
     this.coin = new CustomText("34", GM.unit * 1.8f, -3.1f, CustomText.LEFT, false, 1);
     GM.currentCoin = 0;
-    this.coin.Update(GM.currentCoin.ToString(), new UnityEngine.Vector3(GM.unit * 3.4f, GM.height / 2f - GM.unit * 1.1f, -4f), 100f, 0.0f);
+    this.coin.Update(GM.currentCoin.ToString(), new UnityEngine.Vector3(GM.unit * 3.4f, GM.height / 2f - GM.unit * 1.1f, -4f), 100f, CustomText.LEFT);
   }
 
   public void Update()
   {
     // The coin text is redrawn every frame from currentCoin at the same spot the constructor used.
-    this.coin.Update(GM.currentCoin.ToString(), new UnityEngine.Vector3(GM.unit * 3.4f, GM.height / 2f - GM.unit * 1.1f, -4f), 100f, 0.0f);
+    this.coin.Update(GM.currentCoin.ToString(), new UnityEngine.Vector3(GM.unit * 3.4f, GM.height / 2f - GM.unit * 1.1f, -4f), 100f, CustomText.LEFT);
     this.pauseButton.Update();
   }
 
