@@ -24,7 +24,7 @@ public class Boss
     public int bossHurtTime;
    
     public float bossMoveStep;//Muc tieu di chuyen
-    public int moveIndex;//Thoi diem di chuyen
+    public int bossMoveTime;//Thoi diem di chuyen
     public bool bossDirection;//Huong mat
 
     public int StandRender = 80;//Time
@@ -47,7 +47,7 @@ public class Boss
 		
         // This holds the per-id uniform X/Y scale in world units. For example, id 4 gets GM.unit /
         // 1.4, and ids 7 to 9 get twice GM.unit.
-        float[] test = new float[] { GM.unit / 2f, GM.unit / 2f, GM.unit / 2f, GM.unit / 2f, GM.unit / 1.4f, GM.unit, GM.unit, GM.unit * 2f, GM.unit * 2f, GM.unit * 2f };
+        float[] scale = new float[] { GM.unit / 2f, GM.unit / 2f, GM.unit / 2f, GM.unit / 2f, GM.unit / 1.4f, GM.unit, GM.unit, GM.unit * 2f, GM.unit * 2f, GM.unit * 2f };
         string[] path = new string[] { "", "FireWizard/Idle", "IceWizard/Idle", "MagicWizard/Idle", "2_Jack/Idle", "", "Player/Player_5_Santa/Idle", "3_Orc1/Idle", "3_Orc2/Idle", "3_Orc3/Idle" };
         string[] pathAttack = new string[] { "", "FireWizard/Attack", "IceWizard/Attack", "MagicWizard/Attack", "2_Jack/Slide", "", "Player/Player_5_Santa/Attack", "3_Orc1/Attack", "3_Orc2/Attack", "3_Orc3/Attack" };
         string[] pathMove = new string[] { "", "FireWizard/Run", "IceWizard/Run", "MagicWizard/Run", "2_Jack/Run", "", "Player/Player_5_Santa/Run", "3_Orc1/Run", "3_Orc2/Run", "3_Orc3/Run" };
@@ -81,7 +81,7 @@ public class Boss
         boss = new GameObject("boss");
         // The stand set must not be empty, because frame 0 is the initial sprite.
         boss.AddComponent<SpriteRenderer>().sprite = listStandSprite[0];
-        boss.transform.localScale=new Vector3(test[id],test[id],1f);
+        boss.transform.localScale=new Vector3(scale[id],scale[id],1f);
         boss.transform.position = this.position;
     }
 	

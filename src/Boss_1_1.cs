@@ -153,7 +153,7 @@ public class Boss_1_1 : Boss
                         }
                     }
                     // The walk start in milliseconds (for example, 2.7 s gives 2700).
-                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
+                    bossMoveTime = (int)(Time.timeSinceLevelLoad * 1000);
                 }
             }
         }
@@ -173,7 +173,7 @@ public class Boss_1_1 : Boss
         {
             // The frame number is elapsed milliseconds divided by AttackRender, wrapped to the set
             // length. With 8 frames and 180 ms, frame 5 starts at 900 ms and frame 7 at 1260 ms.
-            int index = (int)(((int)(Time.timeSinceLevelLoad * 1000) - bossAttackTime) / AttackRender) % (listAttackSprite.Length);
+            int index = (((int)(Time.timeSinceLevelLoad * 1000) - bossAttackTime) / AttackRender) % (listAttackSprite.Length);
             // A projectile is spawned at the third-from-last attack frame. The name check limits
             // this to the first update that reaches it, while the shown sprite is another frame.
             if (index == listAttackSprite.Length - 3)
@@ -235,7 +235,7 @@ public class Boss_1_1 : Boss
                 bossMoveStep = 0;
             }
         }
-        int index = (int)((int)(Time.timeSinceLevelLoad * 1000 - moveIndex) / MoveRender) % (listMoveSprite.Length);
+        int index = ((int)(Time.timeSinceLevelLoad * 1000 - bossMoveTime) / MoveRender) % (listMoveSprite.Length);
         boss.GetComponent<SpriteRenderer>().sprite = listMoveSprite[index];
 
     }

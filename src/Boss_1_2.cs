@@ -144,7 +144,7 @@ public class Boss_1_2 : Boss
                         }
                     }
                     // The walk start in milliseconds.
-                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
+                    bossMoveTime = (int)(Time.timeSinceLevelLoad * 1000);
                 }
             }
         }
@@ -188,7 +188,7 @@ public class Boss_1_2 : Boss
             // set from absolute time, and the attack frame overwrites it.
             string shown = boss.GetComponent<SpriteRenderer>().sprite.name;
             boss.GetComponent<SpriteRenderer>().sprite = listStandSprite[ (int)(Time.timeSinceLevelLoad * 1000 / StandRender) % (listStandSprite.Length)];
-            int index = (int)(((int)(Time.timeSinceLevelLoad * 1000) - bossAttackTime) / AttackRender) % (listAttackSprite.Length);
+            int index = (((int)(Time.timeSinceLevelLoad * 1000) - bossAttackTime) / AttackRender) % (listAttackSprite.Length);
             // The spell spawns at the player's position on the third-from-last attack frame. It is
             // skipped while a previous effect still exists.
             if (index == listAttackSprite.Length - 3)
@@ -248,8 +248,8 @@ public class Boss_1_2 : Boss
                 bossMoveStep = 0;
             }
         }
-        // Walk frames advance every MoveRender ms from moveIndex.
-        int index = (int)((int)(Time.timeSinceLevelLoad * 1000 - moveIndex) / MoveRender) % (listMoveSprite.Length);
+        // Walk frames advance every MoveRender ms from bossMoveTime.
+        int index = ((int)(Time.timeSinceLevelLoad * 1000 - bossMoveTime) / MoveRender) % (listMoveSprite.Length);
         boss.GetComponent<SpriteRenderer>().sprite = listMoveSprite[index];
 
     }

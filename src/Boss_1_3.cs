@@ -151,7 +151,7 @@ public class Boss_1_3 : Boss
                         }
                     }
                     // The walk start in milliseconds; for example, 2.7 s gives 2700.
-                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
+                    bossMoveTime = (int)(Time.timeSinceLevelLoad * 1000);
                 }
             }
         }
@@ -208,7 +208,7 @@ public class Boss_1_3 : Boss
             // set from absolute time, and the attack frame overwrites it.
             string shown = boss.GetComponent<SpriteRenderer>().sprite.name;
             boss.GetComponent<SpriteRenderer>().sprite = listStandSprite[(int)(Time.timeSinceLevelLoad * 1000 / StandRender) % (listStandSprite.Length)];
-            int index = (int)(((int)(Time.timeSinceLevelLoad * 1000) - bossAttackTime) / AttackRender) % (listAttackSprite.Length);
+            int index = (((int)(Time.timeSinceLevelLoad * 1000) - bossAttackTime) / AttackRender) % (listAttackSprite.Length);
             // The spell spawns at the player's position on the third-from-last frame, but only if
             // no effect exists yet.
             if (index == listAttackSprite.Length - 3)
@@ -236,7 +236,7 @@ public class Boss_1_3 : Boss
         {
             string shown = boss.GetComponent<SpriteRenderer>().sprite.name;
             boss.GetComponent<SpriteRenderer>().sprite = listStandSprite[(int)(Time.timeSinceLevelLoad * 1000 / StandRender) % (listStandSprite.Length)];
-            int index = (int)(((int)(Time.timeSinceLevelLoad * 1000) - bossAttack2Time) / AttackRender) % (listAttackSprite.Length);
+            int index = (((int)(Time.timeSinceLevelLoad * 1000) - bossAttack2Time) / AttackRender) % (listAttackSprite.Length);
             // A projectile is fired from the boss position on the first update that reaches the
             // third-from-last attack frame.
             if (index == listAttackSprite.Length - 3)
@@ -295,7 +295,7 @@ public class Boss_1_3 : Boss
                 bossMoveStep = 0;
             }
         }
-        int index = (int)((int)(Time.timeSinceLevelLoad * 1000 - moveIndex) / MoveRender) % (listMoveSprite.Length);
+        int index = ((int)(Time.timeSinceLevelLoad * 1000 - bossMoveTime) / MoveRender) % (listMoveSprite.Length);
         boss.GetComponent<SpriteRenderer>().sprite = listMoveSprite[index];
 
     }

@@ -160,7 +160,7 @@ public class Boss_3_2 : Boss
                         }
                     }
                     // The walk animation origin, in milliseconds.
-                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
+                    bossMoveTime = (int)(Time.timeSinceLevelLoad * 1000);
 
                 }
             }
@@ -292,7 +292,7 @@ public class Boss_3_2 : Boss
 
 
         }
-        int index = ((int)(Time.timeSinceLevelLoad * 1000) - moveIndex) / MoveRender % (listMoveSprite.Length);
+        int index = ((int)(Time.timeSinceLevelLoad * 1000) - bossMoveTime) / MoveRender % (listMoveSprite.Length);
 
         boss.GetComponent<SpriteRenderer>().sprite = listMoveSprite[index];
 

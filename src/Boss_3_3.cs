@@ -154,7 +154,7 @@ public class Boss_3_3 : Boss
                         }
                     }
                     // The walk animation origin, in milliseconds.
-                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
+                    bossMoveTime = (int)(Time.timeSinceLevelLoad * 1000);
 
                 }
             }
@@ -320,7 +320,7 @@ public class Boss_3_3 : Boss
 
 
         }
-        int index = ((int)(Time.timeSinceLevelLoad * 1000) - moveIndex) / MoveRender % (listMoveSprite.Length);
+        int index = ((int)(Time.timeSinceLevelLoad * 1000) - bossMoveTime) / MoveRender % (listMoveSprite.Length);
 
         boss.GetComponent<SpriteRenderer>().sprite = listMoveSprite[index];
 

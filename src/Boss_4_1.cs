@@ -138,8 +138,8 @@ public class Boss_4_1 : Boss
                             resolve = true;
                         }
                     }
-                    // Move in this class does not read moveIndex.
-                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
+                    // Move in this class does not read bossMoveTime.
+                    bossMoveTime = (int)(Time.timeSinceLevelLoad * 1000);
 
                 }
             }

@@ -142,7 +142,7 @@ public class Boss_4_2 : Boss
                             resolve = true;
                         }
                     }
-                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
+                    bossMoveTime = (int)(Time.timeSinceLevelLoad * 1000);
 
                 }
             }
@@ -273,8 +273,8 @@ public class Boss_4_2 : Boss
 
 
         }
-        // Walk frames are timed from moveIndex, the millisecond the walk was chosen.
-        int index = ((int)(Time.timeSinceLevelLoad * 1000) - moveIndex) / MoveRender % (listMoveSprite.Length);
+        // Walk frames are timed from bossMoveTime, the millisecond the walk was chosen.
+        int index = ((int)(Time.timeSinceLevelLoad * 1000) - bossMoveTime) / MoveRender % (listMoveSprite.Length);
 
         boss.GetComponent<SpriteRenderer>().sprite = listMoveSprite[index];
 

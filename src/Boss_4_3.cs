@@ -140,7 +140,7 @@ public class Boss_4_3 : Boss {
                             bossMoveStep = -(UnityEngine.Random.Range((GM.unit / 10), (Position.x - GM.Player.Position.x - GM.unit * 2)));
                             Generate = true;
                         }
-                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
+                    bossMoveTime = (int)(Time.timeSinceLevelLoad * 1000);
                 }
 
 
@@ -267,7 +267,7 @@ public class Boss_4_3 : Boss {
                 bossMoveStep = 0;
             }
         }
-        int spriteIndex = ((int)(Time.timeSinceLevelLoad * 1000) - moveIndex) / MoveRender % listMoveSprite.Length;
+        int spriteIndex = ((int)(Time.timeSinceLevelLoad * 1000) - bossMoveTime) / MoveRender % listMoveSprite.Length;
         boss.GetComponent<SpriteRenderer>().sprite = listMoveSprite[spriteIndex];
     }
     void Hurt()

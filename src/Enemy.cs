@@ -102,12 +102,12 @@ public class Enemy {
 		if(Type == 4){
 			// Random.Range with ints excludes the upper bound, so the first run starts 4000 to
 			// 6000 ms from now, in 100 ms steps.
-			enemyBornTime = Random.Range((int)40,(int)61)*(int)100  +(int)(Time.timeSinceLevelLoad*1000);
+			enemyBornTime = Random.Range(40,61)*100  +(int)(Time.timeSinceLevelLoad*1000);
 		}
 
 		if(Type == 5){
 			// Same as above, with a delay of 2000 to 3000 ms.
-			enemyBornTime = Random.Range((int)20,(int)31)*(int)100 +(int)(Time.timeSinceLevelLoad*1000);
+			enemyBornTime = Random.Range(20,31)*100 +(int)(Time.timeSinceLevelLoad*1000);
 		}
 
 		// The audio sources are static and shared. Only the first enemy created makes them.
@@ -256,7 +256,7 @@ public class Enemy {
 		}
 		// While mid-jump (|isJump| < 1) the method returns 0 right after this. That means no hits,
 		// no defence contact and no walking happen during the jump.
-		PlayerJump();
+		Jump();
         if (Type == 4 && (int)(Time.timeSinceLevelLoad * 1000) - enemyMoveTime > enemyBornTime)
         {
             runOn = 1;
@@ -323,18 +323,18 @@ public class Enemy {
 							Vector3 c = new Vector3(listDefence[i].Position.x,listDefence[i].Position.y - listDefence[i].Size.y/1.5f,0);
 							Vector3 d = new Vector3(listDefence[i].Position.x+listDefence[i].Size.y/1.5f,listDefence[i].Position.y,0);
 							Vector3 e = new Vector3(listDefence[i].Position.x-listDefence[i].Size.y/1.5f,listDefence[i].Position.y,0);
-							bool isCanJump = false;
+							bool isBlocked = false;
 							for(int m = 0;m < listDefence.Length; m++){
 								if(listDefence[m] != null && listDefence[m].isLive && i != m){
 									if(Pos.Contains(listDefence[m].Position,listDefence[m].Size,b) 
 									   || Pos.Contains(listDefence[m].Position,listDefence[m].Size,c) 
 									   || Pos.Contains(listDefence[m].Position,listDefence[m].Size,d) 
 									   || Pos.Contains(listDefence[m].Position,listDefence[m].Size,e)){
-										isCanJump = true;
+										isBlocked = true;
 									}
 								}
 							}
-							if(!isCanJump){
+							if(!isBlocked){
 								if(listDefence[i].Position.y < Position.y){
                                   
                                         isJump = 0.9f;
@@ -455,12 +455,12 @@ public class Enemy {
 			// Type 5 ends its run at frame 4 and runs again 1000 to 2000 ms later.
 			if(Type == 5 && ix == 4 && enemy.GetComponent<SpriteRenderer>().sprite.name.CompareTo(currentSprite.name) != 0){
 				runOn = 0;
-				enemyBornTime = Random.Range((int)10,(int)21)*(int)100  +(int)(Time.timeSinceLevelLoad*1000);
+				enemyBornTime = Random.Range(10,21)*100  +(int)(Time.timeSinceLevelLoad*1000);
 			}
 			// Any run lasts at most 3000 ms. The next one starts 4000 to 6000 ms later.
 			if((int)(Time.timeSinceLevelLoad * 1000) - runOn > 3000){
 				runOn = 0;
-				enemyBornTime = Random.Range((int)40,(int)61)*(int)100  +(int)(Time.timeSinceLevelLoad*1000);
+				enemyBornTime = Random.Range(40,61)*100  +(int)(Time.timeSinceLevelLoad*1000);
 			}
 
 			return defended;
@@ -510,13 +510,13 @@ public class Enemy {
 		return defended;
 	}
 
-    #region PlayerJump
+    #region Jump
 	/// <summary>
 	/// isJump of 1 means resting. Starting from 0.9 it drops 0.03 per update, so the enemy rises
 	/// while it is positive and falls while it is negative, moving GM.unit/16 left each step.
 	/// Passing -0.9 takes about 61 updates. The type 3 jump sprites are used for every type.
 	/// </summary>
-	private void PlayerJump(){
+	private void Jump(){
 		if(Mathf.Abs(isJump) == 1)
 			return;
         if(isJump <= 1){

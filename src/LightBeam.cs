@@ -92,7 +92,7 @@ public class LightBeam  {
         }
         // Frame is elapsed ms divided by render, wrapped by frame count. For example, 250 ms at
         // render 80 gives frame 3.
-        int currentFrame = (int)((((int)(Time.timeSinceLevelLoad * 1000) - timeLive) / render) % listSprite.Length);
+        int currentFrame = (((int)(Time.timeSinceLevelLoad * 1000) - timeLive) / render) % listSprite.Length;
         light.GetComponent<SpriteRenderer>().sprite = listSprite[currentFrame];
 
 

@@ -452,10 +452,10 @@ public class Map
             movingObj.Move();
         }
 
-        int i1 = 0;
-        while (i1 < Input.touches.Length)
+        int touchIndex = 0;
+        while (touchIndex < Input.touches.Length)
         {
-            Touch touch = Input.GetTouch(i1++);
+            Touch touch = Input.GetTouch(touchIndex++);
             Vector2 des = new Vector2(Camera.main.ScreenToWorldPoint(touch.position).x, Camera.main.ScreenToWorldPoint(touch.position).y);
             if (touch.phase == TouchPhase.Began)
             {
@@ -653,11 +653,9 @@ public class Map
             }
         }
 
-        GameObject x1;
         foreach (GameObject x in this.listObject)
         {
-            x1 = x;
-            UnityEngine.Object.Destroy(x1);
+            UnityEngine.Object.Destroy(x);
         }
         listObject = null;
         if (listCoin != null)

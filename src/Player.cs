@@ -254,7 +254,7 @@ public class Player  {
             }
 
             // At renderHurt 40, 130 ms in gives frame 3.
-            int currentFrame = (int)(((int)(Time.timeSinceLevelLoad * 1000) - playerHurtTime) / renderHurt % listHurtSprite.Length);
+            int currentFrame = ((int)(Time.timeSinceLevelLoad * 1000) - playerHurtTime) / renderHurt % listHurtSprite.Length;
             player.GetComponent<SpriteRenderer>().sprite = listHurtSprite[currentFrame];
 
             // Clearing the time lets the next hurt start again from frame 0.
@@ -433,7 +433,7 @@ public class Player  {
             playerAttackTime = (int)(Time.timeSinceLevelLoad * 1000);
         }
 
-        int currentFrame = (int)((((int)(Time.timeSinceLevelLoad * 1000) - playerAttackTime) / renderAttack) % listAttackSprite.Length);
+        int currentFrame = (((int)(Time.timeSinceLevelLoad * 1000) - playerAttackTime) / renderAttack) % listAttackSprite.Length;
         player.GetComponent<SpriteRenderer>().sprite = listAttackSprite[currentFrame];
 
         // Clearing the flag stops Update from calling this method again.
@@ -454,7 +454,7 @@ public class Player  {
             playerUseWeaponTime = (int)(Time.timeSinceLevelLoad * 1000);
         }
 
-        int currentFrame = (int)((((int)(Time.timeSinceLevelLoad * 1000) - playerUseWeaponTime) / renderWeapon) % listUseWeapon.Length);
+        int currentFrame = (((int)(Time.timeSinceLevelLoad * 1000) - playerUseWeaponTime) / renderWeapon) % listUseWeapon.Length;
 
         // Only ids 1 and 3 spawn a weapon, at frames 3 and 4. The name check raises the flag only
         // on the first Update that reaches that frame, so it must stay before the sprite

@@ -135,7 +135,7 @@ public class Boss_2_1 : Boss
                         }
                     }
                     // The walk start in milliseconds.
-                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
+                    bossMoveTime = (int)(Time.timeSinceLevelLoad * 1000);
                 }
             }
         }
@@ -230,7 +230,7 @@ public class Boss_2_1 : Boss
                 bossMoveStep = 0;
             }
         }
-        int index = (((int)(Time.timeSinceLevelLoad * 1000) - moveIndex) / MoveRender) % listMoveSprite.Length;
+        int index = (((int)(Time.timeSinceLevelLoad * 1000) - bossMoveTime) / MoveRender) % listMoveSprite.Length;
         boss.GetComponent<SpriteRenderer>().sprite = listMoveSprite[index];
 
     }

@@ -118,7 +118,7 @@ public class Boss_2_2 : Boss
                             isOut = true;
                         }
                     }
-                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
+                    bossMoveTime = (int)(Time.timeSinceLevelLoad * 1000);
                 }
             }
         }
@@ -193,7 +193,7 @@ public class Boss_2_2 : Boss
                 bossMoveStep = 0;
             }
         }
-        int index = (((int)(Time.timeSinceLevelLoad * 1000) - moveIndex) / MoveRender) % listMoveSprite.Length;
+        int index = (((int)(Time.timeSinceLevelLoad * 1000) - bossMoveTime) / MoveRender) % listMoveSprite.Length;
         boss.GetComponent<SpriteRenderer>().sprite = listMoveSprite[index];
 
     }

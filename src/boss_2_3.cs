@@ -132,7 +132,7 @@ public class Boss_2_3 : Boss
                             isOut = true;
                         }
                     }
-                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
+                    bossMoveTime = (int)(Time.timeSinceLevelLoad * 1000);
                 }
             }
         }
@@ -273,7 +273,7 @@ public class Boss_2_3 : Boss
                 bossMoveStep = 0;
             }
         }
-        int index = (((int)(Time.timeSinceLevelLoad * 1000) - moveIndex) / MoveRender) % listMoveSprite.Length;
+        int index = (((int)(Time.timeSinceLevelLoad * 1000) - bossMoveTime) / MoveRender) % listMoveSprite.Length;
         boss.GetComponent<SpriteRenderer>().sprite = listMoveSprite[index];
 
     }

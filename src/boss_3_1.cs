@@ -120,7 +120,7 @@ public class Boss_3_1 : Boss
                             isOut = true;
                         }
                     }
-                    moveIndex = (int)(Time.timeSinceLevelLoad * 1000);
+                    bossMoveTime = (int)(Time.timeSinceLevelLoad * 1000);
                 }
             }
         }
@@ -188,7 +188,7 @@ public class Boss_3_1 : Boss
                 bossMoveStep = 0;
             }
         }
-        int index = (((int)(Time.timeSinceLevelLoad * 1000) - moveIndex) / MoveRender) % listMoveSprite.Length;
+        int index = (((int)(Time.timeSinceLevelLoad * 1000) - bossMoveTime) / MoveRender) % listMoveSprite.Length;
         boss.GetComponent<SpriteRenderer>().sprite = listMoveSprite[index];
 
     }

@@ -20,7 +20,7 @@ public class Effect
     {
 
         // Scale is indexed by type, so a type above 6 throws.
-        float[] unit = { GM.unit * 2, GM.unit * 4, GM.unit * 2, GM.unit * 2, GM.unit * 2, GM.unit*2, GM.unit / 2 };
+        float[] scale = { GM.unit * 2, GM.unit * 4, GM.unit * 2, GM.unit * 2, GM.unit * 2, GM.unit*2, GM.unit / 2 };
        
         this.Type = type;
 
@@ -40,7 +40,7 @@ public class Effect
         effect = new GameObject("effect" + type);
         listSprite = Resources.LoadAll<Sprite>(ResourcePath.listEffect[type]);
         effect.AddComponent<SpriteRenderer>().sprite = listSprite[0];
-        effect.transform.localScale = new Vector3(unit[type], unit[type], 1);
+        effect.transform.localScale = new Vector3(scale[type], scale[type], 1);
         effect.transform.position = position;
         if (type==0)
         {
